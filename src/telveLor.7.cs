@@ -546,7 +546,7 @@ namespace telveLor
                 {
                     if (sName == "SingleStep_Holder_InStep")
                     {
-                        mAutoRun[(int)FlowStep.HolderInStep].bSingle = true;
+                        mAutoRun[(int)FlowStep.Holder_InStep].bSingle = true;
                         mMac.SingleRun();
                     }
                     else if (sName == "SingleStep_ScanStep")
@@ -556,22 +556,22 @@ namespace telveLor
                     }
                     else if (sName == "SingleStep_CV_MiddleStep")
                     {
-                        mAutoRun[(int)FlowStep.CVMiddleStep].bSingle = true;
+                        mAutoRun[(int)FlowStep.CV_MiddleStep].bSingle = true;
                         mMac.SingleRun();
                     }
                     else if (sName == "SingleStep_CV_Middle2Step")
                     {
-                        mAutoRun[(int)FlowStep.CVMiddle2Step].bSingle = true;
+                        mAutoRun[(int)FlowStep.CV_Middle2Step].bSingle = true;
                         mMac.SingleRun();
                     }
                     else if (sName == "SingleStep_Holder_OutStep")
                     {
-                        mAutoRun[(int)FlowStep.HolderOutStep].bSingle = true;
+                        mAutoRun[(int)FlowStep.Holder_OutStep].bSingle = true;
                         mMac.SingleRun();
                     }
                     else if (sName == "SingleStep_CV_OutStep")
                     {
-                        mAutoRun[(int)FlowStep.CVOutStep].bSingle = true;
+                        mAutoRun[(int)FlowStep.CV_OutStep].bSingle = true;
                         mMac.SingleRun();
                     }
 
@@ -606,8 +606,8 @@ namespace telveLor
             {
                 if (sName == "SingleStep_Holder_InStepStop")
                 {
-                    mAutoRun[(int)FlowStep.HolderInStep].bSingle = false;
-                    mAutoRun[(int)FlowStep.HolderInStep].iStep = 0;
+                    mAutoRun[(int)FlowStep.Holder_InStep].bSingle = false;
+                    mAutoRun[(int)FlowStep.Holder_InStep].iStep = 0;
                     ButtonChangeColor(SingleStep_Holder_InStep.Name, false);
                     mMac.ClearCheckInputIO();
                 }
@@ -620,29 +620,29 @@ namespace telveLor
                 }
                 else if (sName == "SingleStep_CV_MiddleStepStop")
                 {
-                    mAutoRun[(int)FlowStep.CVMiddleStep].bSingle = false;
-                    mAutoRun[(int)FlowStep.CVMiddleStep].iStep = 0;
+                    mAutoRun[(int)FlowStep.CV_MiddleStep].bSingle = false;
+                    mAutoRun[(int)FlowStep.CV_MiddleStep].iStep = 0;
                     ButtonChangeColor(SingleStep_CV_MiddleStep.Name, false);
                     mMac.ClearCheckInputIO();
                 }
                 else if (sName == "SingleStep_CV_Middle2StepStop")
                 {
-                    mAutoRun[(int)FlowStep.CVMiddle2Step].bSingle = false;
-                    mAutoRun[(int)FlowStep.CVMiddle2Step].iStep = 0;
+                    mAutoRun[(int)FlowStep.CV_Middle2Step].bSingle = false;
+                    mAutoRun[(int)FlowStep.CV_Middle2Step].iStep = 0;
                     ButtonChangeColor(SingleStep_CV_Middle2Step.Name, false);
                     mMac.ClearCheckInputIO();
                 }
                 else if (sName == "SingleStep_Holder_OutStepStop")
                 {
-                    mAutoRun[(int)FlowStep.HolderOutStep].bSingle = false;
-                    mAutoRun[(int)FlowStep.HolderOutStep].iStep = 0;
+                    mAutoRun[(int)FlowStep.Holder_OutStep].bSingle = false;
+                    mAutoRun[(int)FlowStep.Holder_OutStep].iStep = 0;
                     ButtonChangeColor(SingleStep_Holder_OutStep.Name, false);
                     mMac.ClearCheckInputIO();
                 }
                 else if (sName == "SingleStep_CV_OutStepStop")
                 {
-                    mAutoRun[(int)FlowStep.CVOutStep].bSingle = false;
-                    mAutoRun[(int)FlowStep.CVOutStep].iStep = 0;
+                    mAutoRun[(int)FlowStep.CV_OutStep].bSingle = false;
+                    mAutoRun[(int)FlowStep.CV_OutStep].iStep = 0;
                     ButtonChangeColor(SingleStep_CV_OutStep.Name, false);
                     mMac.ClearCheckInputIO();
                 }

@@ -8,22 +8,6 @@ namespace telveLor
 {
     public partial class telveLor : Form
     {
-        private zMachine.zMachine mMac;
-        private AutoRunData[] mAutoRun;
-        private object Lock_ManualStart = new object();
-
-        private Button SingleStep_Holder_InStep;
-
-        private TextBox InHolderX_BaseCenter;
-        private TextBox TraySizeY;
-        private TextBox InHolderX_GetPos;
-
-        private int nNoTrayRunCount = 0;
-        private bool bInHolderReadyForGet = false;
-
-        private int nCheckInholderLowPosCount = 0;
-        private bool bUIInspectStop;
-        private double fInHolderYSize = 200;
 
         /// <summary>
         /// One call advances the holder state machine by at most one step; mAuto.iStep holds the
@@ -65,8 +49,8 @@ namespace telveLor
                 double fBaseCenter = mMac.GetMechanism("InHolderX_BaseCenter");
 
                 // TraySizeY and fInHolderYSize are both halved, so this is simply TraySizeY >
-                // fInHolderYSize. With the default of 200, a TraySizeY of 250 gives true and a
-                // TraySizeY of 180 gives false.
+                // fInHolderYSize. With the default of 660, a TraySizeY of 700 gives true and a
+                // TraySizeY of 600 gives false.
                 bHasBuffer = ((mMac.GetMechanism("TraySizeY") / 2) > (fInHolderYSize / 2));
                 bTrayOK = false;
                 // Both tray sensors must see the tray unless it fits the holder and single-tray
