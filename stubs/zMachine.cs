@@ -52,7 +52,10 @@ namespace zMachine
         public int[,] SGStartPosition = new int[2, 32];
         int[,] nSGLatch = new int[2, 4];
         int[] nLastLoggedStep = new int[0];
-        object oLock = new object();
+        /// <summary>Guards the tables; whoever sets inputs or servo bits from outside takes it too.</summary>
+        public readonly object SyncRoot = new object();
+        /// <summary>Raised after an axis moves or an output is written, for whoever plays the plant.</summary>
+        public event Action Changed;
         #endregion
 
         public zMachine()
@@ -71,7 +74,7 @@ namespace zMachine
         #region Settings
         string Setting(string sKey)
         {
-            lock (oLock)
+            lock (SyncRoot)
             {
                 string s;
                 return Settings.TryGetValue(sKey, out s) ? s : "0";
@@ -81,7 +84,7 @@ namespace zMachine
         public double GetMechanismBasic(string sKey) { return GetMechanism(sKey); }
         public void SetMechanism(string sKey, double fValue)
         {
-            lock (oLock) { Settings[sKey] = fValue.ToString(CultureInfo.InvariantCulture); }
+            lock (SyncRoot) { Settings[sKey] = fValue.ToString(CultureInfo.InvariantCulture); }
         }
         public bool GetUIBool(string sKey) { string s = Setting(sKey); return s == "1" || s.ToLower() == "true"; }
         public int GetUIInt(string sKey) { return int.Parse(Setting(sKey)); }
@@ -135,19 +138,27 @@ namespace zMachine
         #endregion
 
         #region IO and axes
-        public bool GetInIO(string sName) { lock (oLock) { bool b; return Inputs.TryGetValue(sName, out b) && b; } }
-        public bool GetOutIO(string sName) { lock (oLock) { bool b; return Outputs.TryGetValue(sName, out b) && b; } }
-        public void SetIOStatus(string sName, bool bOn, bool bCheck = false) { lock (oLock) { Outputs[sName] = bOn; } }
+        public bool GetInIO(string sName) { lock (SyncRoot) { bool b; return Inputs.TryGetValue(sName, out b) && b; } }
+        public bool GetOutIO(string sName) { lock (SyncRoot) { bool b; return Outputs.TryGetValue(sName, out b) && b; } }
+        public void SetIOStatus(string sName, bool bOn, bool bCheck = false)
+        {
+            lock (SyncRoot) { Outputs[sName] = bOn; }
+            if (Changed != null) Changed();
+        }
 
-        public double GetMotionCoordiance(string sAxis) { lock (oLock) { double f; Coordinates.TryGetValue(sAxis, out f); return f; } }
+        public double GetMotionCoordiance(string sAxis) { lock (SyncRoot) { double f; Coordinates.TryGetValue(sAxis, out f); return f; } }
         public void GetServoStatus(string sAxis, ref ServoStatus status)
         {
             ServoStatus s;
-            lock (oLock) { Servo.TryGetValue(sAxis, out s); }
+            lock (SyncRoot) { Servo.TryGetValue(sAxis, out s); }
             status.ORG = s.ORG;
             status.ELP = s.ELP;
         }
-        void MoveTo(string sAxis, double fTarget) { lock (oLock) { Coordinates[sAxis] = fTarget; } }
+        void MoveTo(string sAxis, double fTarget)
+        {
+            lock (SyncRoot) { Coordinates[sAxis] = fTarget; }
+            if (Changed != null) Changed();
+        }
         /// <summary>A position name is the setting "&lt;Axis&gt;_&lt;Pos&gt;": it moves that axis to its taught value.</summary>
         void MoveToPosition(string sPos) { MoveTo(sPos.Substring(0, sPos.LastIndexOf('_')), GetMechanism(sPos)); }
         public void AxisStop(string sAxis) { SaveAutoLog("AxisStop " + sAxis); }
@@ -261,7 +272,7 @@ namespace zMachine
         #region Alarms and logs
         void Keep(List<string> list, string s)
         {
-            lock (oLock) { list.Add(s); }
+            lock (SyncRoot) { list.Add(s); }
             Console.WriteLine(s);
         }
         public void ShowAlarm(string sMsg, MESSAGETYPE type = MESSAGETYPE.ERROR, bool b1 = false, bool b2 = false) { Keep(Alarms, type + ": " + sMsg); }
@@ -291,16 +302,16 @@ namespace zMachine
         #region The other side of the wire: host UI and vision PC
         public void SendFlag(int nId, int nValue) { Keep(SentFlags, nId + "," + nValue); }
         public void SendString(int nId, string s) { Keep(SentStrings, nId + ":" + s); }
-        public void CheckFlag(int nId, int nValue, ref bool bResult) { lock (oLock) { bResult = Flags.Contains(nId + "," + nValue); } }
+        public void CheckFlag(int nId, int nValue, ref bool bResult) { lock (SyncRoot) { bResult = Flags.Contains(nId + "," + nValue); } }
         public void GetInt(int a, int b, ref int nValue)
         {
-            lock (oLock) { Ints.TryGetValue(a + "," + b, out nValue); }
+            lock (SyncRoot) { Ints.TryGetValue(a + "," + b, out nValue); }
         }
         /// <summary>done is whether the vision PC has a result for the id; the result is left as it is otherwise.</summary>
         public void InspectDone(int nId, ref bool bDone, ref int nResult)
         {
             int n;
-            lock (oLock) { bDone = InspectResults.TryGetValue(nId, out n); }
+            lock (SyncRoot) { bDone = InspectResults.TryGetValue(nId, out n); }
             if (bDone) nResult = n;
         }
         public int GetSimResult() { return nSimResult; }
@@ -309,7 +320,7 @@ namespace zMachine
         {
             Type t = o.GetType();
             object src;
-            lock (oLock)
+            lock (SyncRoot)
             {
                 src = UIObjects.Find(x => x.GetType() == t);
                 if (src == null) return;
@@ -329,8 +340,8 @@ namespace zMachine
         #endregion
 
         #region Devices: lights, ADAM-4520, SG trigger card
-        public void LightPowerOn(int nPort, int nChannel, bool bOn) { lock (oLock) { Lights[nPort + "," + nChannel] = bOn; } }
-        public void Adam4520SetValue(int nPort, int nId, int nChannel, double fValue) { lock (oLock) { AdamValues[nPort + "," + nId + "," + nChannel] = fValue; } }
+        public void LightPowerOn(int nPort, int nChannel, bool bOn) { lock (SyncRoot) { Lights[nPort + "," + nChannel] = bOn; } }
+        public void Adam4520SetValue(int nPort, int nId, int nChannel, double fValue) { lock (SyncRoot) { AdamValues[nPort + "," + nId + "," + nChannel] = fValue; } }
         public void Set_SG_ClearData(int nSG)
         {
             SGCounter[nSG] = 0;

@@ -50,6 +50,60 @@ namespace telveLor.Tests
             return true;
         }
 
+        public void Input(string sName, bool bOn)
+        {
+            lock (Mac.SyncRoot) { Mac.Inputs[sName] = bOn; }
+        }
+
+        /// <summary>
+        /// Homed start pose, and the plant from then on: Scan_1 at the holder (ORG), Scan_2 at the
+        /// exchange (ELP), the Z1 pair at inspection, the Z2 pair at return. Sensors follow the axes
+        /// (also under the position names and the underscore spelling that the code reads), and each
+        /// back nozzle's vacuum check is on while its output is false (sucking).
+        /// </summary>
+        public void Park()
+        {
+            lock (Mac.SyncRoot)
+            {
+                Mac.Coordinates["Scan_1"] = Mac.GetMechanism("Scan_1_InHolderPos");
+                Mac.Coordinates["Scan_2"] = Mac.GetMechanism("Scan_2_ExChangePos");
+                foreach (string sZ in new[] { "BackPP_Z1", "FrontPP_Z1" }) Mac.Coordinates[sZ] = Mac.GetMechanism(sZ + "_InspPos");
+                foreach (string sZ in new[] { "BackPP_Z2", "FrontPP_Z2" }) Mac.Coordinates[sZ] = Mac.GetMechanism(sZ + "_ReturnPos");
+                Mac.bHomeStatus = true;
+            }
+            Mac.Changed += Follow;
+            Follow();
+        }
+
+        void Follow()
+        {
+            lock (Mac.SyncRoot)
+            {
+                foreach (string sZ in new[] { "BackPP_Z1", "BackPP_Z2", "FrontPP_Z1", "FrontPP_Z2" })
+                {
+                    foreach (string sPos in new[] { "InspPos", "ReturnPos", "GetPos" })
+                    {
+                        bool bAt = Math.Abs(Mac.GetMotionCoordiance(sZ) - Mac.GetMechanism(sZ + "_" + sPos)) < 2;
+                        Mac.Inputs[sZ.Replace('_', '-') + "-" + sPos + "Sensor"] = bAt;
+                        Mac.Inputs[sZ + "_" + sPos] = bAt;
+                        Mac.Inputs[sZ + "_" + sPos + "Sensor"] = bAt;
+                    }
+                }
+                foreach (string sScan in new[] { "Scan_1", "Scan_2" })
+                {
+                    double f = Mac.GetMotionCoordiance(sScan);
+                    Mac.Servo[sScan] = new CPC.ServoStatus { ORG = f == Mac.GetMechanism(sScan + "_InHolderPos"), ELP = f == Mac.GetMechanism(sScan + "_ExChangePos") };
+                }
+                for (int n = 1; n <= 2; n++)
+                {
+                    for (int m = 1; m <= 9; m++)
+                    {
+                        Mac.Inputs["Scan-" + n + "-Back-Nozzle-" + m + "-VacuumCheck"] = !Mac.GetOutIO("Scan-" + n + "-Back-Nozzle-" + m + "-Vacuum_On");
+                    }
+                }
+            }
+        }
+
         public void Dispose()
         {
             // The recipe thread has no stop path of its own; its flag is set so it does not outlive the test.
