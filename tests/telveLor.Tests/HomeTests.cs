@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using CPC;
 using Xunit;
 
@@ -38,13 +37,6 @@ namespace telveLor.Tests
             };
             rig.Park();
             return rig;
-        }
-
-        /// <summary>Puts an axis where the plant has it, and lets the sensors follow.</summary>
-        static void Place(Rig rig, string sAxis, double fPos)
-        {
-            lock (rig.Mac.SyncRoot) { rig.Mac.Coordinates[sAxis] = fPos; }
-            typeof(Rig).GetMethod("Follow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rig, null);
         }
 
         static bool Alarmed(Rig rig, string sText)
@@ -124,13 +116,13 @@ namespace telveLor.Tests
         {
             using (Rig rig = ParkWithHolders(true))
             {
-                Place(rig, "Scan_2", 500);
+                rig.Place("Scan_2", 500);
                 Assert.True(rig.Form.CheckHome());
                 Assert.Equal(3, rig.Mac.HomeOrder.Count);
                 AssertItem(rig.Mac.HomeOrder[1], sScans);
                 AssertItem(rig.Mac.HomeOrder[2], sZInspFirst);
 
-                Place(rig, "BackPP_Z1", 50);
+                rig.Place("BackPP_Z1", 50);
                 Assert.False(rig.Form.CheckHome());
                 Assert.True(Alarmed(rig, "循環PP Z軸位置不再Sensor位"));
                 Assert.True(rig.Mac.bEMGStatue);

@@ -18,13 +18,6 @@ namespace telveLor.Tests
             return rig.Mac.GetMotionCoordiance(sAxis);
         }
 
-        /// <summary>Puts an axis where the plant has it, and lets the sensors follow.</summary>
-        static void Place(Rig rig, string sAxis, double fPos)
-        {
-            lock (rig.Mac.SyncRoot) { rig.Mac.Coordinates[sAxis] = fPos; }
-            typeof(Rig).GetMethod("Follow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rig, null);
-        }
-
         [Fact]
         public void VacuumOnAndOffDriveTheEnabledNozzlesOfTheChosenScanAndSide()
         {
@@ -126,12 +119,12 @@ namespace telveLor.Tests
             {
                 rig.Park();
                 rig.Click("button7");
-                Place(rig, "Scan_1", 500);
+                rig.Place("Scan_1", 500);
                 rig.Click("button32");
                 Assert.True(Alarmed(rig, "Scan#1不在Holder位"));
                 Assert.Equal(rig.Mac.GetMechanism("BackPP_Z1_ReturnPos"), At(rig, "BackPP_Z1"));
 
-                Place(rig, "Scan_1", rig.Mac.GetMechanism("Scan_1_InHolderPos"));
+                rig.Place("Scan_1", rig.Mac.GetMechanism("Scan_1_InHolderPos"));
                 rig.Click("button32");
                 Assert.Equal(rig.Mac.GetMechanism("BackPP_Z1_InspPos"), At(rig, "BackPP_Z1"));
             }

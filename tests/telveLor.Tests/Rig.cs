@@ -75,6 +75,13 @@ namespace telveLor.Tests
             Follow();
         }
 
+        /// <summary>Puts an axis where the plant has it, and lets the sensors follow.</summary>
+        public void Place(string sAxis, double fPos)
+        {
+            lock (Mac.SyncRoot) { Mac.Coordinates[sAxis] = fPos; }
+            Follow();
+        }
+
         void Follow()
         {
             lock (Mac.SyncRoot)
