@@ -826,9 +826,9 @@ namespace telveLor
                 case 1070:
                     lock (Lock_AutoNozzleAdjustment)
                     {
-                        // The start flag and the event are set together under the lock. The
-                        // adjusting worker clears the flag when it is done, and step 1090 waits
-                        // for that.
+                        // The start flag and the event are set together under the lock.
+                        // AutoNozzleAdjustmentEnd clears the flag when the adjustment ends, and
+                        // step 1090 waits for that.
                         bAutoNozzleAdjustmentStart = true;
                         evt_AutoNozzleAdjustment.Set();
                     }

@@ -19,6 +19,7 @@ namespace telveLor
 		private void AutoNozzleAdjustmentEnd()
 		{
 			evt_AutoNozzleAdjustment.Reset();
+			bAutoNozzleAdjustmentStart = false;
 			ANA.iStep = 0;
 			bANASingle = false;
 			nANASingleStep = -1;
