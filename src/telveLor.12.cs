@@ -1173,7 +1173,7 @@ namespace telveLor
             }
             //---------------
             //計算GapAxis_Pos的位置
-            double fGapAxisPos = fGapAxisMax - (mMac.GetMechanism("TraySizeX") - fGapAxisBufferDis);
+            double fGapAxisPos = fGapAxisMax - (fTraySizeX - fGapAxisBufferDis);
             mMac.SetMechanism("GapAxis_Pos", fGapAxisPos);
             // Same cross-thread rule as the in-holder box: update only through Invoke when off the
             // UI thread.

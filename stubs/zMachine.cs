@@ -25,6 +25,8 @@ namespace zMachine
         #region Tables
         /// <summary>Settings by key: mechanism values, UI switches and numbers, setups and texts.</summary>
         public Dictionary<string, string> Settings = new Dictionary<string, string>();
+        /// <summary>The basic settings, as read from the file.</summary>
+        Dictionary<string, string> Basic;
         public Dictionary<string, bool> Inputs = new Dictionary<string, bool>();
         public Dictionary<string, bool> Outputs = new Dictionary<string, bool>();
         public Dictionary<string, double> Coordinates = new Dictionary<string, double>();
@@ -69,6 +71,7 @@ namespace zMachine
                     Settings[sLine.Substring(0, n).Trim()] = sLine.Substring(n + 1).Trim();
                 }
             }
+            Basic = new Dictionary<string, string>(Settings);
         }
 
         #region Settings
@@ -81,7 +84,7 @@ namespace zMachine
             }
         }
         public double GetMechanism(string sKey) { return double.Parse(Setting(sKey), CultureInfo.InvariantCulture); }
-        public double GetMechanismBasic(string sKey) { return GetMechanism(sKey); }
+        public double GetMechanismBasic(string sKey) { return double.Parse(Basic[sKey], CultureInfo.InvariantCulture); }
         public void SetMechanism(string sKey, double fValue)
         {
             lock (SyncRoot) { Settings[sKey] = fValue.ToString(CultureInfo.InvariantCulture); }

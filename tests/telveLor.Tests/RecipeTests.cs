@@ -44,8 +44,6 @@ namespace telveLor.Tests
                 List<int> steps = new List<int>();
                 lock (rig.Mac.SyncRoot)
                 {
-                    // The host keeps the recipe's tray size in its settings too.
-                    rig.Mac.Settings["TraySizeX"] = "328";
                     rig.Mac.Flags.Add(Flag(FLAGS.P_CAMFileNameRespond, -1));
                     rig.Mac.Flags.Add(Flag(FLAGS.P_CAMFileExist, -1));
                     rig.Mac.UIObjects.Add(oHost);
