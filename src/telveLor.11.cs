@@ -335,6 +335,7 @@ namespace telveLor
                             if (mMac.GetInIO("Middle2CV-TrayAt-1") && Station[4][0].bHasThings)
                             {
                                 WorkpieceExchange(4, 0, 5, 0);
+                                nOutSystemCount++;
                                 mAuto.iStep = 80;
                             }
                             else if (mAuto.bSetStop)
@@ -350,6 +351,7 @@ namespace telveLor
                             {
                                 WorkpieceExchange(4, 0, 5, 0);
                                 WorkpieceExchange(4, 1, 5, 1);
+                                nOutSystemCount++;
                                 mAuto.iStep = 80;
                             }
                             else if (mAuto.bSetStop)

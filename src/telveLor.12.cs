@@ -115,14 +115,15 @@ namespace telveLor
                     break;
                 case 80:
                     // This flag tells the feeding flow that the holder can accept a tray. It is
-                    // set again on every return to 80 during auto run.
+                    // set again on every return to 80 during auto run; in auto run step 90 waits
+                    // until CV_Middle2 has put its tray and cleared it.
                     bOutHolderReadyForPut = true;
                     mAuto.iStep = 90;
                     break;
 
                 case 90:
                     //-----------------------
-                    if (bOutHolderReadyForPut && (bAutoRun || (!bAutoRun && mAuto.bSingle)))
+                    if ((bAutoRun && !bOutHolderReadyForPut) || (!bAutoRun && mAuto.bSingle))
                     {
                         mAuto.iStep = 500;
                     }
