@@ -8,7 +8,6 @@ namespace telveLor
 {
     public partial class telveLor : Form
     {
-
         /// <summary>
         /// One call advances the holder state machine by at most one step; mAuto.iStep holds the
         /// position between calls. Returns -4 when stopped, -1 to keep polling, or mAuto.iError

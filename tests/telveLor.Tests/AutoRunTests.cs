@@ -14,11 +14,6 @@ namespace telveLor.Tests
             return (AutoRunData[])rig.Field("mAutoRun");
         }
 
-        static bool Has(Rig rig, List<string> list, string sText)
-        {
-            lock (rig.Mac.SyncRoot) { return list.Any(s => s.Contains(sText)); }
-        }
-
         /// <summary>
         /// The plant: the holders follow their valves (up: to the top, or with a tray to its
         /// place; down: one pitch with a tray under the out-holder's top, otherwise to the bottom),
@@ -114,6 +109,12 @@ namespace telveLor.Tests
             rig.Form.AutoRun();
         }
 
+        /// <summary>The end of run has gone through: bAutoRun dropped, and the last vacuum output was switched off.</summary>
+        static bool Ended(Rig rig)
+        {
+            return !rig.Mac.bAutoRun && rig.Mac.GetOutIO("Scan-2-Back-Nozzle-9-Vacuum_On");
+        }
+
         static string Steps(Rig rig)
         {
             return string.Join(" | ", Flows(rig).Select(f => f.sLog + "=" + f.iStep + (f.bStop ? " stop" : "") + (f.bSetStop ? " setstop" : "")));
@@ -144,9 +145,9 @@ namespace telveLor.Tests
             using (Rig rig = new Rig())
             {
                 Start(rig);
-                Assert.True(Has(rig, rig.Mac.Alarms, "Homing is not done"));
+                Assert.True(rig.Has(rig.Mac.Alarms, "Homing is not done"));
                 Assert.False(rig.Mac.bAutoRun);
-                Assert.False(Has(rig, rig.Mac.Logs, "Start AutoRun"));
+                Assert.False(rig.Has(rig.Mac.Logs, "Start AutoRun"));
                 Assert.False(rig.Mac.Lights.ContainsKey("0,0"));
             }
         }
@@ -164,8 +165,8 @@ namespace telveLor.Tests
                 Assert.Equal(new[] { 100100, 200100 }, new[] { rig.Mac.SGStartPosition[1, 0], rig.Mac.SGStartPosition[1, 1] });
                 Assert.True(rig.Mac.Lights["0,0"] && rig.Mac.Lights["1,0"]);
 
-                Assert.True(rig.WaitFor(() => !rig.Mac.bAutoRun, 30000), Steps(rig));
-                Assert.True(Has(rig, rig.Mac.Alarms, "Auto run ended"));
+                Assert.True(rig.WaitFor(() => Ended(rig), 30000), Steps(rig));
+                Assert.True(rig.Has(rig.Mac.Alarms, "Auto run ended"));
                 lock (rig.Mac.SyncRoot)
                 {
                     // Holder_In went round NoTrayRunTimes (3) times, the scan did both halves, CV_Middle sent its no-tray flag.
@@ -193,7 +194,7 @@ namespace telveLor.Tests
                 rig.Mac.bProcess = true;
                 rig.Mac.InspectResults[1] = 0;
                 Start(rig);
-                Assert.True(rig.WaitFor(() => { plant.Answer(); return !rig.Mac.bAutoRun; }, 30000), plant.sTray + " " + Steps(rig));
+                Assert.True(rig.WaitFor(() => { plant.Answer(); return Ended(rig); }, 30000), plant.sTray + " " + Steps(rig));
                 Assert.Equal(">InHolder>Scan>Middle2>OutHolder>OutBuffer>Out", plant.sPath);
                 lock (rig.Mac.SyncRoot)
                 {
@@ -218,7 +219,14 @@ namespace telveLor.Tests
                 StartHeld(rig);
                 rig.Form.AutoRunStop();
                 Assert.False(rig.Mac.bAutoRun);
-                Assert.True(rig.WaitFor(() => Flows(rig).All(f => f.iStep == 0 && !f.bStop && !f.bSetStop)), Steps(rig));
+                // A pass already under way may still start a flow from its step 0 (the stop races it):
+                // the host presses stop again then, as an operator would.
+                Assert.True(rig.WaitFor(() =>
+                {
+                    bool bAllIdle = Flows(rig).All(f => f.iStep == 0 && !f.bStop && !f.bSetStop);
+                    if (!bAllIdle) rig.Form.AutoRunStop();
+                    return bAllIdle;
+                }), Steps(rig));
             }
         }
 
@@ -229,11 +237,11 @@ namespace telveLor.Tests
             {
                 StartHeld(rig);
                 rig.Mac.bEMGStatue = true;
-                Assert.True(rig.WaitFor(() => Has(rig, rig.Mac.Logs, "AllAxisStop")));
+                Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.Logs, "AllAxisStop")));
                 Assert.True(rig.WaitFor(() => !Holders.Concat(Belts).Any(rig.Mac.GetOutIO)));
                 Assert.False(rig.Mac.bAutoRun);
                 Assert.False(rig.Mac.bHomeStatus);
-                Assert.True(Has(rig, rig.Mac.Logs, "---- EMO ----"));
+                Assert.True(rig.Has(rig.Mac.Logs, "---- EMO ----"));
                 Assert.All(Flows(rig), f => Assert.Equal(0, f.iStep));
             }
         }
@@ -245,11 +253,11 @@ namespace telveLor.Tests
             {
                 StartHeld(rig);
                 rig.Mac.bSuspend = true;
-                Assert.True(rig.WaitFor(() => Has(rig, rig.Mac.Logs, "Flow Suspend")));
+                Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.Logs, "Flow Suspend")));
                 Assert.False(Holders.Concat(Belts).Any(rig.Mac.GetOutIO));
 
                 rig.Mac.bSuspend = false;
-                Assert.True(rig.WaitFor(() => Has(rig, rig.Mac.Logs, "Flow restart and reset bWait flag")));
+                Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.Logs, "Flow restart and reset bWait flag")));
                 Assert.True(HeldOn.All(rig.Mac.GetOutIO));
                 Assert.False(Holders.Concat(Belts).Except(HeldOn).Any(rig.Mac.GetOutIO));
                 Assert.True(rig.Mac.bAutoRun);

@@ -39,11 +39,6 @@ namespace telveLor.Tests
             return rig;
         }
 
-        static bool Alarmed(Rig rig, string sText)
-        {
-            lock (rig.Mac.SyncRoot) { return rig.Mac.Alarms.Exists(s => s.Contains(sText)); }
-        }
-
         static void AssertItem(HomeItem item, params string[] axisAndPos)
         {
             Assert.Equal(axisAndPos.Length / 2, item.AxisList.Count);
@@ -102,7 +97,7 @@ namespace telveLor.Tests
                 {
                     for (int i = 1; i < c.Length; i++) rig.Input(c[i], true);
                     Assert.False(rig.Form.CheckHome());
-                    Assert.True(Alarmed(rig, c[0]), c[0]);
+                    Assert.True(rig.Has(rig.Mac.Alarms, c[0]), c[0]);
                     for (int i = 1; i < c.Length; i++) rig.Input(c[i], false);
                 }
                 Assert.Empty(rig.Mac.HomeOrder);
@@ -124,7 +119,7 @@ namespace telveLor.Tests
 
                 rig.Place("BackPP_Z1", 50);
                 Assert.False(rig.Form.CheckHome());
-                Assert.True(Alarmed(rig, "循環PP Z軸位置不再Sensor位"));
+                Assert.True(rig.Has(rig.Mac.Alarms, "循環PP Z軸位置不再Sensor位"));
                 Assert.True(rig.Mac.bEMGStatue);
             }
         }

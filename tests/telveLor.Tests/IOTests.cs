@@ -8,11 +8,6 @@ namespace telveLor.Tests
     /// <summary>Issue 11: vacuum, manual IO and axis buttons with their interlocks, unloader conveyor speed (J13-J15).</summary>
     public class IOTests
     {
-        static bool Alarmed(Rig rig, string sText)
-        {
-            lock (rig.Mac.SyncRoot) { return rig.Mac.Alarms.Exists(s => s.Contains(sText)); }
-        }
-
         static double At(Rig rig, string sAxis)
         {
             return rig.Mac.GetMotionCoordiance(sAxis);
@@ -79,7 +74,7 @@ namespace telveLor.Tests
                 MethodInfo click = typeof(telveLor).GetMethod("labelIO_Click", BindingFlags.NonPublic | BindingFlags.Instance);
                 lock (rig.Mac.SyncRoot) { rig.Mac.Coordinates["InHolderX"] = 449.9; }
                 click.Invoke(rig.Form, new object[] { lbBaffle, EventArgs.Empty });
-                Assert.True(Alarmed(rig, "進料Holder太靠近原點"));
+                Assert.True(rig.Has(rig.Mac.Alarms, "進料Holder太靠近原點"));
                 Assert.False(rig.Mac.GetOutIO("InBufferBaffle_On"));
                 lock (rig.Mac.SyncRoot) { rig.Mac.Coordinates["InHolderX"] = 450; }
                 click.Invoke(rig.Form, new object[] { lbBaffle, EventArgs.Empty });
@@ -98,12 +93,12 @@ namespace telveLor.Tests
                 Assert.Equal(rig.Mac.GetMechanism("BackPP_Z1_ReturnPos"), At(rig, "BackPP_Z1"));
 
                 rig.Click("button4");
-                Assert.True(Alarmed(rig, "有PP軸不再Sensor位置"));
+                Assert.True(rig.Has(rig.Mac.Alarms, "有PP軸不再Sensor位置"));
                 Assert.Equal(0, At(rig, "Scan_1"));
 
                 // Scan_2 is at the exchange, not at its holder end: no back PP Z2 Get.
                 rig.Click("button14");
-                Assert.True(Alarmed(rig, "Scan不再對應的位置上"));
+                Assert.True(rig.Has(rig.Mac.Alarms, "Scan不再對應的位置上"));
                 Assert.Equal(rig.Mac.GetMechanism("BackPP_Z2_ReturnPos"), At(rig, "BackPP_Z2"));
 
                 rig.Click("button8");
@@ -121,7 +116,7 @@ namespace telveLor.Tests
                 rig.Click("button7");
                 rig.Place("Scan_1", 500);
                 rig.Click("button32");
-                Assert.True(Alarmed(rig, "Scan#1不在Holder位"));
+                Assert.True(rig.Has(rig.Mac.Alarms, "Scan#1不在Holder位"));
                 Assert.Equal(rig.Mac.GetMechanism("BackPP_Z1_ReturnPos"), At(rig, "BackPP_Z1"));
 
                 rig.Place("Scan_1", rig.Mac.GetMechanism("Scan_1_InHolderPos"));

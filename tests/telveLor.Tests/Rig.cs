@@ -32,6 +32,12 @@ namespace telveLor.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<Control>(sName), new object[] { EventArgs.Empty });
         }
 
+        /// <summary>Whether a kept alarm, log or sent line contains the text.</summary>
+        public bool Has(System.Collections.Generic.List<string> list, string sText)
+        {
+            lock (Mac.SyncRoot) { return list.Exists(s => s.Contains(sText)); }
+        }
+
         public object Field(string sName)
         {
             return typeof(telveLor).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
