@@ -210,7 +210,7 @@ namespace zMachine
             MoveTo(sAxis2, fTarget2);
             return Done(ref a, nNext, bAbs);
         }
-        /// <summary>Moves the axis toward the input (dist gives the direction) until the input is on.</summary>
+        /// <summary>The axis travels toward the input (dist gives the direction); completes once the plant brings the input on.</summary>
         public bool SubAutoPosIOMotion(ref AutoRunData a, string sAxis, string sInput, double fDist, bool bCheck, int nNext)
         {
             return GetInIO(sInput) ? Done(ref a, nNext, false) : true;

@@ -41,6 +41,11 @@ namespace telveLor.Tests
             return trail;
         }
 
+        static string[] Seen(List<string> trail)
+        {
+            lock (trail) { return trail.ToArray(); }
+        }
+
         /// <summary>Records the colours the button takes.</summary>
         static List<Color> Colors(Rig rig, string sButton)
         {
@@ -85,7 +90,7 @@ namespace telveLor.Tests
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
                 // Not at the base centre: X goes there and the holder is lowered, then raised to the tray sensor.
-                Assert.Equal(new[] { "InHolderX=500", "InHolderZ-Down=True", "InHolderZ-Down=False", "InHolderZ-Up=True", "InHolderZ-Up=False" }, trail);
+                Assert.Equal(new[] { "InHolderX=500", "InHolderZ-Down=True", "InHolderZ-Down=False", "InHolderZ-Up=True", "InHolderZ-Up=False" }, Seen(trail));
                 Assert.True((bool)rig.Field("bInHolderReadyForGet"));
                 Assert.False(Step(rig, 0).bSingle);
                 Assert.Empty(rig.Mac.Alarms);
@@ -106,8 +111,8 @@ namespace telveLor.Tests
 
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
-                Assert.Equal(new[] { "Scan_1=1000", "Scan_2=0", "SG_1=True", "Scan_2=1000", "Scan_1=0", "SG_1=False" }, trail);
-                Assert.Equal(2, rig.Mac.SentStrings.Count(s => s.StartsWith("12:")));
+                Assert.Equal(new[] { "Scan_1=1000", "Scan_2=0", "SG_1=True", "Scan_2=1000", "Scan_1=0", "SG_1=False" }, Seen(trail));
+                lock (rig.Mac.SyncRoot) { Assert.Equal(2, rig.Mac.SentStrings.Count(s => s.StartsWith("12:"))); }
                 // Vacuum handed over on both halves: the back nozzles of Scan#2 hold the new part.
                 Assert.False(rig.Mac.GetOutIO("Scan-2-Back-Nozzle-1-Vacuum_On"));
                 // The Scan#2 half leaves the Z2 pair inspecting and the Z1 pair returned.
@@ -133,7 +138,7 @@ namespace telveLor.Tests
 
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
-                Assert.Equal(new[] { "OutCV-1-Forward=True", "OutCV-1-Forward=False" }, trail);
+                Assert.Equal(new[] { "OutCV-1-Forward=True", "OutCV-1-Forward=False" }, Seen(trail));
                 Assert.Empty(rig.Mac.Alarms);
             }
         }
@@ -153,7 +158,7 @@ namespace telveLor.Tests
 
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
-                Assert.Equal(new[] { "OutHolderZ-Up=True", "OutHolderZ-Up=False", "OutHolderZ-Down=True", "OutHolderZ-Down=False" }, trail);
+                Assert.Equal(new[] { "OutHolderZ-Up=True", "OutHolderZ-Up=False", "OutHolderZ-Down=True", "OutHolderZ-Down=False" }, Seen(trail));
                 Assert.Empty(rig.Mac.Alarms);
             }
         }
@@ -172,7 +177,7 @@ namespace telveLor.Tests
 
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
-                Assert.Equal(new[] { "OutCV-3-Forward=True", "OutCV-3-Forward=False" }, trail);
+                Assert.Equal(new[] { "OutCV-3-Forward=True", "OutCV-3-Forward=False" }, Seen(trail));
                 Assert.False((bool)rig.Field("bOutCVReadyForGet"));
                 Assert.Empty(rig.Mac.Alarms);
             }
@@ -236,7 +241,7 @@ namespace telveLor.Tests
 
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
-                Assert.Equal(new[] { "Scan_1=1000", "Scan_1=0" }, trail);
+                Assert.Equal(new[] { "Scan_1=1000", "Scan_1=0" }, Seen(trail));
                 // The capture was prepared first: CCD Z at inspection height, SG counter of Scan#1 armed.
                 Assert.Equal(rig.Mac.GetMechanism("BackCCDZ_InspPos"), rig.Mac.GetMotionCoordiance("BackCCDZ"));
                 Assert.Equal(100, rig.Mac.SGCounter[0]);
@@ -265,11 +270,11 @@ namespace telveLor.Tests
                 Assert.True(rig.Find<CheckBox>("cb_Manual_SingleScanEnable").Checked);
                 Assert.True(rig.WaitFor(() => Sent(rig, "1,1")));
                 Assert.False(Sent(rig, "0,1"));
-                Assert.Empty(trail);
+                Assert.Empty(Seen(trail));
                 lock (rig.Mac.SyncRoot) { rig.Mac.Flags.Add("1,1"); }
                 Assert.True(rig.WaitFor(() => colors.Count == 2));
                 Assert.Equal(LimeThenTransparent, colors);
-                Assert.Equal(new[] { "Scan_2=1000", "Scan_2=0" }, trail);
+                Assert.Equal(new[] { "Scan_2=1000", "Scan_2=0" }, Seen(trail));
                 Assert.Equal(100, rig.Mac.SGCounter[1]);
                 Assert.Empty(rig.Mac.Alarms);
             }
