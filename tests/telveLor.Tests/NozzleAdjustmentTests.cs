@@ -81,11 +81,6 @@ namespace telveLor.Tests
             return list;
         }
 
-        public static int IndexOf(Rig rig, List<string> list, string s)
-        {
-            lock (rig.Mac.SyncRoot) { return list.IndexOf(s); }
-        }
-
         /// <summary>The adjustment has ended: its event is reset and the button is back to Transparent.</summary>
         public static bool Ended(Rig rig, string sButton)
         {
@@ -124,7 +119,7 @@ namespace telveLor.Tests
                 Assert.Equal(Color.Lime, rig.Find<Button>("btn_AutoAdjustNozzle").BackColor);
                 Assert.True(rig.WaitFor(() => NozzlePlant.Ended(rig, "btn_AutoAdjustNozzle"), 60000));
 
-                Assert.True(NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 5000") >= 0);
+                Assert.True(rig.IndexOf(rig.Mac.Logs, "ANA, Step = 5000") >= 0);
                 InOrder(infos, "確認初始Scan與PP Z軸位置", "吸嘴位置Scan流程", "吸嘴掃描流程結束", "吸嘴位置調整流程",
                         "移動Scan#1與InHolder X軸到吸嘴位置", "吸嘴調整流程結束", "彈出視窗 -> 通知使用者放入測試吸附用料片",
                         "確認Scan#2 Back對應吸嘴真空是否建立", "吸嘴吸附能力測試流程結束");
@@ -165,12 +160,12 @@ namespace telveLor.Tests
                 Assert.True(rig.WaitFor(() => NozzlePlant.Ended(rig, "btn_AutoAdjustNozzle"), 60000));
 
                 Assert.Empty(rig.Mac.Alarms);
-                Assert.True(NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 5000") >= 0);
+                Assert.True(rig.IndexOf(rig.Mac.Logs, "ANA, Step = 5000") >= 0);
                 foreach (string s in new[] { "Scan_1:310,520", "Scan_1:330,540", "Scan_1:295,507", "Scan_1:315,497", "Scan_2:301,502", "Scan_2:303,504" })
                 {
                     Assert.Contains(s, stands);
                 }
-                Assert.True(NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, "28,-1") < NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, "1,-1"));
+                Assert.True(rig.IndexOf(rig.Mac.SentFlags, "28,-1") < rig.IndexOf(rig.Mac.SentFlags, "1,-1"));
                 // The valve found for each gripped nozzle is ticked; the others are left alone.
                 Assert.True(rig.Find<CheckBox>("S1B3").Checked && rig.Find<CheckBox>("S1B7").Checked && rig.Find<CheckBox>("S2B5").Checked);
                 Assert.False(rig.Find<CheckBox>("S1B1").Checked || rig.Find<CheckBox>("S2B1").Checked);
@@ -193,8 +188,8 @@ namespace telveLor.Tests
                 rig.Click("btn_ManualANAScanNozzle");
                 Assert.True(rig.WaitFor(() => NozzlePlant.Ended(rig, "btn_ManualANAScanNozzle")));
                 Assert.Equal(sInfo + "吸嘴掃描流程結束", lbInfo.Text);
-                Assert.True(NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 1160") >= 0);
-                Assert.Equal(-1, NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 2000"));
+                Assert.True(rig.IndexOf(rig.Mac.Logs, "ANA, Step = 1160") >= 0);
+                Assert.Equal(-1, rig.IndexOf(rig.Mac.Logs, "ANA, Step = 2000"));
 
                 // Adjust alone, by step: it holds at the first mark with the stages unmoved.
                 rig.Find<CheckBox>("cb_ManualAdjustByStep").Checked = true;
@@ -216,8 +211,8 @@ namespace telveLor.Tests
                 }
                 Assert.Equal(14, nHolds);
                 Assert.Equal(sInfo + "吸嘴調整流程結束", lbInfo.Text);
-                Assert.Equal(-1, NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 1000"));
-                Assert.Equal(-1, NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 3000"));
+                Assert.Equal(-1, rig.IndexOf(rig.Mac.Logs, "ANA, Step = 1000"));
+                Assert.Equal(-1, rig.IndexOf(rig.Mac.Logs, "ANA, Step = 3000"));
                 Assert.True(rig.Find<CheckBox>("S1B1").Checked && rig.Find<CheckBox>("S2B2").Checked);
                 rig.Find<CheckBox>("cb_ManualAdjustByStep").Checked = false;
 
@@ -227,7 +222,7 @@ namespace telveLor.Tests
                 Assert.True(rig.WaitFor(() => NozzlePlant.Ended(rig, "btn_ManualANATestNozzle")));
                 Assert.Equal(sInfo + "吸嘴吸附能力測試流程結束", lbInfo.Text);
                 Assert.Contains("22,3", rig.Mac.SentFlags);
-                Assert.Equal(-1, NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 2000"));
+                Assert.Equal(-1, rig.IndexOf(rig.Mac.Logs, "ANA, Step = 2000"));
                 Assert.Empty(rig.Mac.Alarms);
             }
         }
@@ -257,7 +252,7 @@ namespace telveLor.Tests
                 rig.Click("btn_AutoAdjustNozzle");
                 rig.Click("btn_ManualANAScanNozzle");
                 Assert.Equal(new[] { "WARING: 自動吸嘴流程正在執行中....", "OK_ONLY: 自動吸嘴流程正在執行中...." }, rig.Mac.Alarms.GetRange(4, 2).ToArray());
-                Assert.True(rig.WaitFor(() => NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 1050") >= 0));
+                Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.Logs, "ANA, Step = 1050") >= 0));
                 rig.Click("btn_AutoAdjustNozzleStop");
                 Assert.True(rig.WaitFor(() => NozzlePlant.Ended(rig, "btn_AutoAdjustNozzle")));
 

@@ -52,7 +52,7 @@ namespace telveLor.Tests
                 Assert.True(rig.WaitFor(() =>
                 {
                     Host(rig, oHost, steps);
-                    return NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, Flag(FLAGS.C_SendCAMModeFinish, 1)) >= 0 && oHost.nStep == 0;
+                    return rig.IndexOf(rig.Mac.SentFlags, Flag(FLAGS.C_SendCAMModeFinish, 1)) >= 0 && oHost.nStep == 0;
                 }, 60000));
 
                 Assert.Contains((int)FLAGS.C_SendCAMFileName + ":TrayA", rig.Mac.SentStrings);
@@ -62,12 +62,12 @@ namespace telveLor.Tests
                 Assert.Equal("450.00", rig.Find<System.Windows.Forms.TextBox>("InHolderX_BaseCenter").Text);
                 Assert.Equal("162.00", rig.Find<System.Windows.Forms.TextBox>("GapAxis_Pos").Text);
                 // Homing asked, then the whole adjustment (its suction test leaves the holder at the new centre), then the dry run.
-                int nUp = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, Flag(FLAGS.C_AutoNozzleAdjustment_Up, 1));
-                int nAdjust = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, "28,-1");
-                int nSuction = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, "22,3");
-                int nDryRun = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, Flag(FLAGS.C_AutoRunStart, 10));
+                int nUp = rig.IndexOf(rig.Mac.SentFlags, Flag(FLAGS.C_AutoNozzleAdjustment_Up, 1));
+                int nAdjust = rig.IndexOf(rig.Mac.SentFlags, "28,-1");
+                int nSuction = rig.IndexOf(rig.Mac.SentFlags, "22,3");
+                int nDryRun = rig.IndexOf(rig.Mac.SentFlags, Flag(FLAGS.C_AutoRunStart, 10));
                 Assert.True(0 <= nUp && nUp < nAdjust && nAdjust < nSuction && nSuction < nDryRun, string.Join(" ", rig.Mac.SentFlags));
-                Assert.True(NozzlePlant.IndexOf(rig, rig.Mac.Logs, "ANA, Step = 5000") >= 0);
+                Assert.True(rig.IndexOf(rig.Mac.Logs, "ANA, Step = 5000") >= 0);
                 Assert.Equal(450, rig.Mac.Coordinates["InHolderX"]);
                 Assert.Contains(Flag(FLAGS.C_StopWaitTrayState, 1), rig.Mac.SentFlags);
                 Assert.Equal(new[] { 10, 20, 0 }, steps.ToArray());
@@ -91,7 +91,7 @@ namespace telveLor.Tests
                     Host(rig, oHost, steps);
                     // The host homes the machine when asked (it is already in its start pose), and
                     // queues its next, empty request once the inspection run is asked for.
-                    if (NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, Flag(FLAGS.C_AutoNozzleAdjustment_Up, 1)) >= 0) rig.Mac.bHomeStatus = true;
+                    if (rig.IndexOf(rig.Mac.SentFlags, Flag(FLAGS.C_AutoNozzleAdjustment_Up, 1)) >= 0) rig.Mac.bHomeStatus = true;
                     if (oHost.nStep == 30 && !bQueued)
                     {
                         bQueued = true;
@@ -100,10 +100,10 @@ namespace telveLor.Tests
                     return oHost.nStep == 40;
                 }, 60000));
 
-                int nUp = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, Flag(FLAGS.C_AutoNozzleAdjustment_Up, 1));
-                int nAdjust = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, "28,-1");
-                int nSuction = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, "22,3");
-                int nInspect = NozzlePlant.IndexOf(rig, rig.Mac.SentFlags, Flag(FLAGS.C_AutoRunInspectStart, 1));
+                int nUp = rig.IndexOf(rig.Mac.SentFlags, Flag(FLAGS.C_AutoNozzleAdjustment_Up, 1));
+                int nAdjust = rig.IndexOf(rig.Mac.SentFlags, "28,-1");
+                int nSuction = rig.IndexOf(rig.Mac.SentFlags, "22,3");
+                int nInspect = rig.IndexOf(rig.Mac.SentFlags, Flag(FLAGS.C_AutoRunInspectStart, 1));
                 Assert.True(0 <= nUp && nUp < nAdjust && nAdjust < nSuction && nSuction < nInspect, string.Join(" ", rig.Mac.SentFlags));
                 Assert.Equal(new[] { 20, 30, 40 }, steps.ToArray());
                 Assert.DoesNotContain(Flag(FLAGS.C_AutoRunStart, 10), rig.Mac.SentFlags);
@@ -125,9 +125,9 @@ namespace telveLor.Tests
                     // The host hands each request over once.
                     MCFObject oHost = new MCFObject { bCreate = true, sTrayName = sTray, fTraySizeX = 328, fTraySizeY = 400 };
                     lock (rig.Mac.SyncRoot) rig.Mac.UIObjects.Add(oHost);
-                    Assert.True(rig.WaitFor(() => NozzlePlant.IndexOf(rig, rig.Mac.SentStrings, (int)FLAGS.C_SendCAMFileName + ":" + sTray) >= 0));
+                    Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.SentStrings, (int)FLAGS.C_SendCAMFileName + ":" + sTray) >= 0));
                     lock (rig.Mac.SyncRoot) rig.Mac.UIObjects.Remove(oHost);
-                    Assert.True(rig.WaitFor(() => NozzlePlant.IndexOf(rig, rig.Mac.Alarms, "Abnormal: PPC Load CAM File Time Out") >= 0 && !oFlow.bCreate && oFlow.sTrayName == ""));
+                    Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.Alarms, "Abnormal: PPC Load CAM File Time Out") >= 0 && !oFlow.bCreate && oFlow.sTrayName == ""));
                     lock (rig.Mac.SyncRoot) rig.Mac.Alarms.Clear();
                 }
                 // Each request was taken once, at step 0, and none went further.

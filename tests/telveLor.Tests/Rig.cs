@@ -38,6 +38,11 @@ namespace telveLor.Tests
             lock (Mac.SyncRoot) { return list.Exists(s => s.Contains(sText)); }
         }
 
+        public int IndexOf(System.Collections.Generic.List<string> list, string s)
+        {
+            lock (Mac.SyncRoot) { return list.IndexOf(s); }
+        }
+
         public object Field(string sName)
         {
             return typeof(telveLor).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);

@@ -10,6 +10,15 @@ namespace telveLor.Tests
             rig.Find<TextBox>(sTextBox).Text = sText;
         }
 
+        /// <summary>Clicks the three get buttons and reads direction, resolution and trigger position back.</summary>
+        static string[] GetAll(Rig rig)
+        {
+            rig.Click("btn_GetTriDir");
+            rig.Click("btn_GetResolution");
+            rig.Click("btn_GetTriPos");
+            return new[] { rig.Find<TextBox>("tb_ShowTriDir").Text, rig.Find<TextBox>("tb_ShowResolution").Text, rig.Find<TextBox>("tb_ShowTriPos").Text };
+        }
+
         [Fact]
         public void SetButtonsWriteEachScansRegistersAndGetButtonsAndReadOnceShowThem()
         {
@@ -32,17 +41,11 @@ namespace telveLor.Tests
                 Assert.Equal(new[] { "19,1", "19,2", "19,1", "19,2" }, rig.Mac.SentFlags.ToArray());
 
                 rig.Find<ComboBox>("cb_channelNo").SelectedIndex = 0;
-                rig.Click("btn_GetTriDir");
-                rig.Click("btn_GetResolution");
-                rig.Click("btn_GetTriPos");
-                Assert.Equal(new[] { "1", "3", "2600" }, new[] { rig.Find<TextBox>("tb_ShowTriDir").Text, rig.Find<TextBox>("tb_ShowResolution").Text, rig.Find<TextBox>("tb_ShowTriPos").Text });
+                Assert.Equal(new[] { "1", "3", "2600" }, GetAll(rig));
 
                 rig.Find<RadioButton>("rb_DataScan2SG").Checked = true;
                 rig.Find<ComboBox>("cb_channelNo").SelectedIndex = 1;
-                rig.Click("btn_GetTriDir");
-                rig.Click("btn_GetResolution");
-                rig.Click("btn_GetTriPos");
-                Assert.Equal(new[] { "0", "4", "100" }, new[] { rig.Find<TextBox>("tb_ShowTriDir").Text, rig.Find<TextBox>("tb_ShowResolution").Text, rig.Find<TextBox>("tb_ShowTriPos").Text });
+                Assert.Equal(new[] { "0", "4", "100" }, GetAll(rig));
 
                 rig.Click("btn_SGCounterReadOnce");
                 Assert.True(rig.WaitFor(() => rig.Find<TextBox>("tb_Scan1SGCounter").Text == "111" && rig.Find<TextBox>("tb_Scan2SGCounter").Text == "222"));
