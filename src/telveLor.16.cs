@@ -484,6 +484,7 @@ namespace telveLor
                 Button btn = sender as Button;
                 string bt_name = btn.Name;
                 mMac.SaveAutoLog("-------------- " + bt_name + " --------------");
+                ANA.iStep = 0;
                 if (bt_name == "btn_ManualANAScanNozzle")
                 {
                     // nANASingleStep picks the single step: 0 scan, 1 adjust, 2 test. bANASingle

@@ -228,6 +228,36 @@ namespace telveLor.Tests
         }
 
         [Fact]
+        public void APhasePressedAfterAStopRunsThatPhase()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Park();
+                // The scan phase waits at 1050 for nozzle data that never comes. The stop comes while
+                // the worker is inside a pass (held at Lock_EnterSequence), which then goes on at step 0.
+                rig.Click("btn_ManualANAScanNozzle");
+                Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.Logs, "ANA, Step = 1050") >= 0));
+                lock (rig.Mac.SyncRoot) rig.Mac.Logs.Clear();
+                lock (rig.Field("Lock_EnterSequence"))
+                {
+                    Thread.Sleep(100);
+                    rig.Click("btn_ManualANAScanNozzleStop");
+                }
+                Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.Logs, "ANA, Step = 6000") >= 0));
+                rig.Place("Scan_1", rig.Mac.GetMechanism("Scan_1_InHolderPos"));
+                rig.Place("Scan_2", rig.Mac.GetMechanism("Scan_2_ExChangePos"));
+                NozzlePlant.Play(rig);
+                lock (rig.Mac.SyncRoot) rig.Mac.Logs.Clear();
+
+                rig.Click("btn_ManualANATestNozzle");
+                Assert.True(rig.WaitFor(() => NozzlePlant.Ended(rig, "btn_ManualANATestNozzle")));
+                Assert.Equal(sInfo + "吸嘴吸附能力測試流程結束", rig.Find<Label>("lb_ManualANAInfo").Text);
+                Assert.True(rig.IndexOf(rig.Mac.Logs, "ANA, Step = 3000") >= 0);
+                Assert.Equal(-1, rig.IndexOf(rig.Mac.Logs, "ANA, Step = 10"));
+            }
+        }
+
+        [Fact]
         public void StartGatesRefuseWithTheirAlarmsAndStopEndsTheRun()
         {
             using (Rig rig = new Rig())
