@@ -362,7 +362,6 @@ namespace telveLor
 								mMac.SetIOStatus("OutCV-1-Forward", bRDOStatus_OutCV1F, false);
 								mMac.SetIOStatus("OutCV-2-Forward", bRDOStatus_OutCV2F, false);
 								mMac.SetIOStatus("OutCV-3-Forward", bRDOStatus_OutCV3F, false);
-								bFirstSuspend = false;
 								int i;
 								for (i = 0; i < mStepCount; i++)
 								{
@@ -371,6 +370,7 @@ namespace telveLor
 									mAutoRun[i].bWait = false;
 								}
 							}
+							bFirstSuspend = false;
 							mMac.SaveAutoLog("Flow restart and reset bWait flag");
 						}
 
@@ -499,6 +499,13 @@ namespace telveLor
 							}
 						}
 					}
+				}
+
+				// AutoRunStop came during a pass that ran with bRunning true: the flows are ended
+				// here, so none keeps a step that the pass wrote after the stop's reset.
+				if (bRunning && !mMac.bAutoRun)
+				{
+					AllFlowEnd();
 				}
 			}
 		}

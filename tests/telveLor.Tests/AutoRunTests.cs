@@ -216,17 +216,24 @@ namespace telveLor.Tests
         {
             using (Rig rig = new Rig())
             {
-                StartHeld(rig);
-                rig.Form.AutoRunStop();
-                Assert.False(rig.Mac.bAutoRun);
-                // A pass already under way may still start a flow from its step 0 (the stop races it):
-                // the host presses stop again then, as an operator would.
-                Assert.True(rig.WaitFor(() =>
+                rig.Park();
+                new Plant(rig, false);
+                Start(rig);
+                Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.SentStrings, "12:")), Steps(rig));
+                // The host's one stop comes while a pass is under way (held at Lock_EnterSequence).
+                lock (rig.Field("Lock_EnterSequence"))
                 {
-                    bool bAllIdle = Flows(rig).All(f => f.iStep == 0 && !f.bStop && !f.bSetStop);
-                    if (!bAllIdle) rig.Form.AutoRunStop();
-                    return bAllIdle;
-                }), Steps(rig));
+                    System.Threading.Thread.Sleep(100);
+                    rig.Form.AutoRunStop();
+                }
+                Assert.False(rig.Mac.bAutoRun);
+                rig.WaitFor(() => false, 300);
+                Assert.All(Flows(rig), f => Assert.True(f.iStep == 0 && !f.bStop && !f.bSetStop, Steps(rig)));
+                Func<string> Seen = () => { lock (rig.Mac.SyncRoot) return string.Join(";", rig.Mac.SentFlags.Concat(rig.Mac.SentStrings).Concat(rig.Mac.Coordinates.Select(c => c.Key + "=" + c.Value))); };
+                string sSeen = Seen();
+                rig.WaitFor(() => false, 1000);
+                Assert.Equal(sSeen, Seen());
+                Assert.All(Flows(rig), f => Assert.Equal(0, f.iStep));
             }
         }
 
@@ -261,6 +268,20 @@ namespace telveLor.Tests
                 Assert.True(HeldOn.All(rig.Mac.GetOutIO));
                 Assert.False(Holders.Concat(Belts).Except(HeldOn).Any(rig.Mac.GetOutIO));
                 Assert.True(rig.Mac.bAutoRun);
+            }
+        }
+
+        [Fact]
+        public void AnIdleSuspendAndResumeLogsTheRestartOnce()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Mac.bSuspend = true;
+                Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.Logs, "Flow Suspend")));
+                rig.Mac.bSuspend = false;
+                Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.Logs, "Flow restart and reset bWait flag")));
+                rig.WaitFor(() => false, 300);
+                lock (rig.Mac.SyncRoot) Assert.Equal(1, rig.Mac.Logs.Count(l => l == "Flow restart and reset bWait flag"));
             }
         }
     }

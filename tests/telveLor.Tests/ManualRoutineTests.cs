@@ -213,13 +213,6 @@ namespace telveLor.Tests
                 }
                 Assert.True(rig.WaitFor(() => Steps(rig, "ThingsToScan2BackStageRun").Contains("9999") && !(bool)rig.Field("bThingsToScan2BackStageRun")));
 
-                // Auto run is on (the host holds the sequence so the flows do not move meanwhile).
-                rig.Mac.bEnterSequence = false;
-                rig.Mac.bAutoRun = true;
-                Refused(rig, "btn_manualadjustscan1nozzle", "bManualAdjustNozzleScan1Run", rig.Mac.GetString("AutoRunningCanNotSingleStep"));
-                rig.Mac.bAutoRun = false;
-                rig.Mac.bEnterSequence = true;
-
                 // A single step of a station is pending (held in its first move).
                 using (Stall stall = new Stall(rig))
                 {
@@ -228,6 +221,14 @@ namespace telveLor.Tests
                     Refused(rig, "btn_manualthingstoscan1back", "bThingsToScan1BackStageRun", "Holder_InStep" + rig.Mac.GetString("StepIsRunning"));
                     rig.Click("SingleStep_Holder_InStepStop");
                 }
+
+                // Auto run is on (the host holds the sequence so the flows do not move meanwhile);
+                // last, as the flow thread ends every flow once the run drops.
+                rig.Mac.bEnterSequence = false;
+                rig.Mac.bAutoRun = true;
+                Refused(rig, "btn_manualadjustscan1nozzle", "bManualAdjustNozzleScan1Run", rig.Mac.GetString("AutoRunningCanNotSingleStep"));
+                rig.Mac.bAutoRun = false;
+                rig.Mac.bEnterSequence = true;
             }
         }
 
