@@ -141,7 +141,18 @@ namespace zMachine
         #endregion
 
         #region IO and axes
-        public bool GetInIO(string sName) { lock (SyncRoot) { bool b; return Inputs.TryGetValue(sName, out b) && b; } }
+        /// <summary>An input it holds; else a taught position "&lt;Axis&gt;_&lt;Pos&gt;" answers whether its axis stands there (within 2).</summary>
+        public bool GetInIO(string sName)
+        {
+            lock (SyncRoot)
+            {
+                bool b;
+                if (Inputs.TryGetValue(sName, out b)) return b;
+                int n = sName.LastIndexOf('_');
+                double f;
+                return n > 0 && Settings.ContainsKey(sName) && Coordinates.TryGetValue(sName.Substring(0, n), out f) && Math.Abs(f - GetMechanism(sName)) < 2;
+            }
+        }
         public bool GetOutIO(string sName) { lock (SyncRoot) { bool b; return Outputs.TryGetValue(sName, out b) && b; } }
         public void SetIOStatus(string sName, bool bOn, bool bCheck = false)
         {
@@ -210,10 +221,12 @@ namespace zMachine
             MoveTo(sAxis2, fTarget2);
             return Done(ref a, nNext, bAbs);
         }
-        /// <summary>The axis travels toward the input (dist gives the direction); completes once the plant brings the input on.</summary>
+        /// <summary>The axis travels 1 a call toward the sign of dist; completes once the input reads on.</summary>
         public bool SubAutoPosIOMotion(ref AutoRunData a, string sAxis, string sInput, double fDist, bool bCheck, int nNext)
         {
-            return GetInIO(sInput) ? Done(ref a, nNext, false) : true;
+            if (GetInIO(sInput)) return Done(ref a, nNext, false);
+            MoveTo(sAxis, GetMotionCoordiance(sAxis) + Math.Sign(fDist));
+            return true;
         }
         public bool SubAutoIO(ref AutoRunData a, string sOut, bool bOn, bool bCheck, int nNext, bool bAbs = false)
         {

@@ -68,9 +68,8 @@ namespace telveLor.Tests
 
         /// <summary>
         /// Homed start pose, and the plant from then on: Scan_1 at the holder (ORG), Scan_2 at the
-        /// exchange (ELP), the Z1 pair at inspection, the Z2 pair at return. Sensors follow the axes
-        /// (also under the position names and the underscore spelling that the code reads), and each
-        /// back nozzle's vacuum check is on while its output is false (sucking).
+        /// exchange (ELP), the Z1 pair at inspection, the Z2 pair at return. The PP Z sensors follow
+        /// the axes, and each back nozzle's vacuum check is on while its output is false (sucking).
         /// </summary>
         public void Park()
         {
@@ -103,8 +102,6 @@ namespace telveLor.Tests
                     {
                         bool bAt = Math.Abs(Mac.GetMotionCoordiance(sZ) - Mac.GetMechanism(sZ + "_" + sPos)) < 2;
                         Mac.Inputs[sZ.Replace('_', '-') + "-" + sPos + "Sensor"] = bAt;
-                        Mac.Inputs[sZ + "_" + sPos] = bAt;
-                        Mac.Inputs[sZ + "_" + sPos + "Sensor"] = bAt;
                     }
                 }
                 foreach (string sScan in new[] { "Scan_1", "Scan_2" })
