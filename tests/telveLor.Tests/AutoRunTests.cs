@@ -220,12 +220,8 @@ namespace telveLor.Tests
                 new Plant(rig, false);
                 Start(rig);
                 Assert.True(rig.WaitFor(() => rig.Has(rig.Mac.SentStrings, "12:")), Steps(rig));
-                // The host's one stop comes while a pass is under way (held at Lock_EnterSequence).
-                lock (rig.Field("Lock_EnterSequence"))
-                {
-                    System.Threading.Thread.Sleep(100);
-                    rig.Form.AutoRunStop();
-                }
+                // The host's one stop comes while a pass is under way.
+                rig.InsidePass(rig.Form.AutoRunStop);
                 Assert.False(rig.Mac.bAutoRun);
                 rig.WaitFor(() => false, 300);
                 Assert.All(Flows(rig), f => Assert.True(f.iStep == 0 && !f.bStop && !f.bSetStop, Steps(rig)));

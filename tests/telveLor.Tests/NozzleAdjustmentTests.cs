@@ -234,15 +234,11 @@ namespace telveLor.Tests
             {
                 rig.Park();
                 // The scan phase waits at 1050 for nozzle data that never comes. The stop comes while
-                // the worker is inside a pass (held at Lock_EnterSequence), which then goes on at step 0.
+                // the worker is inside a pass, which then goes on at step 0.
                 rig.Click("btn_ManualANAScanNozzle");
                 Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.Logs, "ANA, Step = 1050") >= 0));
                 lock (rig.Mac.SyncRoot) rig.Mac.Logs.Clear();
-                lock (rig.Field("Lock_EnterSequence"))
-                {
-                    Thread.Sleep(100);
-                    rig.Click("btn_ManualANAScanNozzleStop");
-                }
+                rig.InsidePass(() => rig.Click("btn_ManualANAScanNozzleStop"));
                 Assert.True(rig.WaitFor(() => rig.IndexOf(rig.Mac.Logs, "ANA, Step = 6000") >= 0));
                 rig.Place("Scan_1", rig.Mac.GetMechanism("Scan_1_InHolderPos"));
                 rig.Place("Scan_2", rig.Mac.GetMechanism("Scan_2_ExChangePos"));

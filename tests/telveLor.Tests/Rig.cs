@@ -61,6 +61,16 @@ namespace telveLor.Tests
             return true;
         }
 
+        /// <summary>Acts while the flow threads are held inside a pass, at Lock_EnterSequence.</summary>
+        public void InsidePass(Action act)
+        {
+            lock (Field("Lock_EnterSequence"))
+            {
+                Thread.Sleep(100);
+                act();
+            }
+        }
+
         public void Input(string sName, bool bOn)
         {
             lock (Mac.SyncRoot) { Mac.Inputs[sName] = bOn; }
