@@ -124,19 +124,21 @@ namespace telveLor.Tests
             }
         }
 
-        [Fact]
-        public void CheckHomeFreesABackPPZFromItsGetSensorAndHandsOverTheOrder()
+        [Theory]
+        [InlineData("BackPP")]
+        [InlineData("FrontPP")]
+        public void CheckHomeFreesAPPZFromItsGetSensorAndHandsOverTheOrder(string sSide)
         {
             // The host suspends if CheckHome is still busy after 20 s.
             using (Rig rig = ParkWithHolders(true))
             using (new System.Threading.Timer(_ => rig.Mac.bSuspend = true, null, 20000, -1))
             {
-                // Both scans at the holder (ORG), the back Z1 on its Get sensor, the back Z2 at return.
+                // Both scans at the holder (ORG), the side's Z1 on its Get sensor, its Z2 at return.
                 rig.Place("Scan_2", rig.Mac.GetMechanism("Scan_2_InHolderPos"));
-                rig.Place("BackPP_Z1", rig.Mac.GetMechanism("BackPP_Z1_GetPos"));
+                rig.Place(sSide + "_Z1", rig.Mac.GetMechanism(sSide + "_Z1_GetPos"));
                 Assert.True(rig.Form.CheckHome());
-                Assert.True(rig.Mac.GetInIO("BackPP-Z1-InspPosSensor") && rig.Mac.GetInIO("BackPP-Z2-ReturnPosSensor"));
-                Assert.False(rig.Mac.GetInIO("BackPP-Z1-GetPosSensor"));
+                Assert.True(rig.Mac.GetInIO(sSide + "-Z1-InspPosSensor") && rig.Mac.GetInIO(sSide + "-Z2-ReturnPosSensor"));
+                Assert.False(rig.Mac.GetInIO(sSide + "-Z1-GetPosSensor"));
                 Assert.Equal(3, rig.Mac.HomeOrder.Count);
                 AssertItem(rig.Mac.HomeOrder[1], sScans);
                 AssertItem(rig.Mac.HomeOrder[2], sZInspFirst);

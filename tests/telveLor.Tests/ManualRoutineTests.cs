@@ -121,10 +121,10 @@ namespace telveLor.Tests
             "BackPP_Z2=100",
             "Scan_1=1000 Scan_2=0 BackPP_Z2=10 FrontPP_Z2=10 BackPP_Z1=20 FrontPP_Z1=20 Scan-2-Back-Nozzle-9-Vacuum_On=False Scan-1-Back-Nozzle-1-Vacuum_On=True")]
         [InlineData("btn_manualthingstoscan1front", "bThingsToScan1FrontStageRun", "ThingsToScan1FrontStageRun", false,
-            "Scan_2=0 BackPP_Z2=100 Scan-2-Back-Nozzle-1-Vacuum_On=False BackPP_Z2=90 FrontPP_Z1=100",
+            "Scan_2=0 BackPP_Z2=100 Scan-2-Back-Nozzle-1-Vacuum_On=False BackPP_Z2=90 FrontPP_Z1=-80",
             "Scan_1=0 Scan_2=1000 BackPP_Z1=10 FrontPP_Z1=10 BackPP_Z2=20 FrontPP_Z2=20 Scan-2-Back-Nozzle-9-Vacuum_On=True Scan-1-Front-1-Vacuum_On=False Scan-2-Front-1-Vacuum_On=True")]
         [InlineData("btn_manualthingstoscan2front", "bThingsToScan2FrontStageRun", "ThingsToScan2FrontStageRun", true,
-            "Scan_1=0 BackPP_Z1=100 Scan-1-Back-Nozzle-1-Vacuum_On=False BackPP_Z1=90 FrontPP_Z2=100",
+            "Scan_1=0 BackPP_Z1=100 Scan-1-Back-Nozzle-1-Vacuum_On=False BackPP_Z1=90 FrontPP_Z2=-80",
             "Scan_1=1000 Scan_2=0 BackPP_Z2=10 FrontPP_Z2=10 BackPP_Z1=20 FrontPP_Z1=20 Scan-1-Back-Nozzle-9-Vacuum_On=True Scan-2-Front-2-Vacuum_On=False Scan-1-Front-1-Vacuum_On=True")]
         [InlineData("btn_manualadjustscan1nozzle", "bManualAdjustNozzleScan1Run", "ManualAdjustScan1NozzelRun", false,
             "BackPP_Z1=80",
