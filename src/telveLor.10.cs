@@ -2605,7 +2605,7 @@ namespace telveLor
                     bFrontZ1AtReturnPos = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackZ2AtInspPos = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackZ2AtReturnPos = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackZ2AtGetPos = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackZ2AtGetPos = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontZ2AtInspPos = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontZ2AtReturnPos = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -2640,7 +2640,7 @@ namespace telveLor
                     bFrontZ1AtReturnPos = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackZ2AtInspPos = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackZ2AtReturnPos = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackZ2AtGetPos = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackZ2AtGetPos = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontZ2AtInspPos = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontZ2AtReturnPos = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -2799,7 +2799,7 @@ namespace telveLor
                     bFrontZ1AtReturnPos = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackZ2AtInspPos = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackZ2AtReturnPos = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackZ2AtGetPos = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackZ2AtGetPos = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontZ2AtInspPos = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontZ2AtReturnPos = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -2837,7 +2837,7 @@ namespace telveLor
                     bFrontZ1AtReturnPos = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackZ2AtInspPos = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackZ2AtReturnPos = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackZ2AtGetPos = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackZ2AtGetPos = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontZ2AtInspPos = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontZ2AtReturnPos = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 

@@ -129,10 +129,10 @@ namespace telveLor
                     mMac.SubAutoWait(ref mAuto, 1000, 5, false);
                     break;
 				case 65:
-                    // The hand-over counts as done only when the tray sensor on the second
-                    // conveyor sees it: sensor 1 in single tray mode, either sensor in double
-                    // mode. Clearing bMiddleCV2ReadyForGet keeps this flow from feeding a second
-                    // tray until the next conveyor is ready again.
+                    // With a tray, the hand-over counts as done only when the tray sensor on the
+                    // second conveyor sees it: sensor 1 in single tray mode, either sensor in
+                    // double mode; without a tray, at once. Clearing bMiddleCV2ReadyForGet keeps
+                    // this flow from feeding a second tray until the next conveyor is ready again.
                     if (bHasTray)
                     {
                         if (mMac.GetUIBool("SingleTrayIn"))
@@ -154,6 +154,7 @@ namespace telveLor
                     }
                     else
                     {
+                        bMiddleCV2ReadyForGet = false;
                         mAuto.iStep = 70;
                     }
 					break;
@@ -404,7 +405,7 @@ namespace telveLor
                             }
                         }
                     }
-                    else if (mAuto.bSetStop)
+                    else if (!bHasTray && mAuto.bSetStop)
                     {
                         mAuto.bStop = true;
                         mAutoRun[i].bSetStop = true;
@@ -790,8 +791,9 @@ namespace telveLor
                     }
                     break;
                 case 405:
-                    // In double mode only the slots that hold a good piece are turned. If neither
-                    // slot is good, the flow skips rotation and goes to 430.
+                    // In double mode only the slots that hold a good piece are turned, whether the
+                    // other slot holds an NG piece or none. If neither slot is good, the flow skips
+                    // rotation and goes to 430.
                     if (Station[5][0].bHasThings && Station[5][0].nInspectResult == 0 && Station[5][1].bHasThings && Station[5][1].nInspectResult == 0)
                     {
                         if (!mMac.SubAuto2IO(ref mAuto, "FrontRotateCylinder_On", false, "BackRotateCylinder_On", false, true, 5, false))
@@ -799,16 +801,24 @@ namespace telveLor
                             return (int)mAuto.iError;
                         }
                     }
-                    else if (Station[5][0].bHasThings && Station[5][0].nInspectResult == 0 && Station[5][1].bHasThings && Station[5][1].nInspectResult != 0)
+                    else if (Station[5][0].bHasThings && Station[5][0].nInspectResult == 0)
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "FrontRotateCylinder_On", false, true, 5, false))
                         {
                             return (int)mAuto.iError;
                         }
                     }
-                    else if (Station[5][0].bHasThings && Station[5][0].nInspectResult != 0 && Station[5][1].bHasThings && Station[5][1].nInspectResult == 0)
+                    else if (Station[5][1].bHasThings && Station[5][1].nInspectResult == 0)
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "BackRotateCylinder_On", false, true, 5, false))
+                        {
+                            return (int)mAuto.iError;
+                        }
+                    }
+                    // Without a tray and with no good piece to go by, the front cylinder is turned.
+                    else if (!bHasTray)
+                    {
+                        if (!mMac.SubAutoIO(ref mAuto, "FrontRotateCylinder_On", false, true, 5, false))
                         {
                             return (int)mAuto.iError;
                         }
@@ -816,15 +826,6 @@ namespace telveLor
                     else
                     {
                         mAuto.iStep = 430;
-                    }
-                    // This check runs after the branch above in the same pass, so without a tray
-                    // the front cylinder is also driven, which can change the step set above.
-                    if (!bHasTray)
-                    {
-                        if (!mMac.SubAutoIO(ref mAuto, "FrontRotateCylinder_On", false, true, 5, false))
-                        {
-                            return (int)mAuto.iError;
-                        }
                     }
                     break;
                 case 410:

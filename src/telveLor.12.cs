@@ -400,9 +400,6 @@ namespace telveLor
                     break;
                 case 2030:
                     if (!mMac.SubAutoIO(ref mAuto, "OutHolder-Cylinder_On", false, true, 10)) return mAuto.iError;
-                    // This line overrides the step that SubAutoIO sets, so a successful Off always
-                    // continues at 2040.
-                    mAuto.iStep = 2040;
                     break;
                 case 2040:
                     mMac.SetIOStatus("OutHolderZ-Down", true);
@@ -1110,17 +1107,20 @@ namespace telveLor
                     break;
                 case 2140:
                     // Auto run starts only if the UI asks for it, and uses the same
-                    // inspection-start flag as step 2100. There is no 1 s wait before 2150 checks
+                    // inspection-start flag as step 2100, with the same 1 s wait before 2150 checks
                     // bAutoRun.
                     if (((CPC.MCFObject)oTempMCFObject).bStartAutoRun)
                     {
                         mMac.SendFlag((int)CPC.FLAGS.C_AutoRunInspectStart, CPC.FLAGCONSTDATA.FORCECMD);
-                        MCF.iStep = 2150;
+                        MCF.iStep = 2145;
                     }
                     else
                     {
                         MCF.iStep = 2160;
                     }
+                    break;
+                case 2145:
+                    mMac.SubAutoWait(ref MCF, 1000, 5, false);
                     break;
                 case 2150:
                     if (mMac.bAutoRun)

@@ -1783,7 +1783,7 @@ namespace telveLor
 						bReturnPosSensor_2 = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
 						bStatusSensor_3 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
 						bReturnPosSensor_3 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-						bNozzleSensor_3 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+						bNozzleSensor_3 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 						bStatusSensor_4 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
 						bReturnPosSensor_4 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 						// The first sensor flag is reused to mean that the back pair is crossed,
@@ -1809,7 +1809,7 @@ namespace telveLor
 						bReturnPosSensor_2 = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
 						bStatusSensor_3 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
 						bReturnPosSensor_3 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-						bNozzleSensor_3 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+						bNozzleSensor_3 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 						bStatusSensor_4 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
 						bReturnPosSensor_4 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 						// sScanPPZMove is a field, so it is cleared first to drop entries left
@@ -1933,7 +1933,7 @@ namespace telveLor
 						bReturnPosSensor_2 = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
 						bStatusSensor_3 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
 						bReturnPosSensor_3 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-						bNozzleSensor_3 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+						bNozzleSensor_3 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 						bStatusSensor_4 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
 						bReturnPosSensor_4 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 						// If both axes are at the same end, the matching Z pick-ups on the two
@@ -1968,7 +1968,7 @@ namespace telveLor
 						bReturnPosSensor_2 = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
 						bStatusSensor_3 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
 						bReturnPosSensor_3 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-						bNozzleSensor_3 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+						bNozzleSensor_3 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 						bStatusSensor_4 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
 						bReturnPosSensor_4 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 						if (sScanPPZMove.Count != 0)

@@ -528,6 +528,7 @@ namespace telveLor
             if (mMac.bAutoRun)
             {
                 mMac.ShowAlarm(mMac.GetString("AutoRunningCanNotSingleStep"), MESSAGETYPE.OK_ONLY);
+                return;
             }
             Button btn = sender as Button;
             string bt_name = btn.Name;

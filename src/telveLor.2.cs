@@ -241,7 +241,7 @@ namespace telveLor
                 return false;
             }
             //檢查進出料Holder可否下降
-            long tt0 = 0;
+            int tt0 = 0;
             // The holder sensors are sampled once, before any output changes. The wait loop below
             // decides where each holder should stop from these snapshots, not from live values.
             bool bHolderLowPos = mMac.GetInIO("InHolder-LowPos-Sensor");
@@ -654,16 +654,16 @@ namespace telveLor
                     //料片在前排PP Z1(GET)，使用前排PP Z2先到料片與取料可位
                     ss[0] = "FrontPP_Z2";
                     ss[1] = "FrontPP_Z1";
-                    s[0] = "FrontPP_Z2_ReturnPos";
-                    s[1] = "FrontPP_Z1_InspPos";
+                    s[0] = "FrontPP-Z2-ReturnPosSensor";
+                    s[1] = "FrontPP-Z1-InspPosSensor";
                 }
                 else if (bFrontPP_Z2_GetPosSensor == true)
                 {
                     //料片在前排PP Z2(GET)，使用前排PP Z1先到料片與取料可位
                     ss[0] = "FrontPP_Z1";
                     ss[1] = "FrontPP_Z2";
-                    s[0] = "FrontPP_Z1_ReturnPos";
-                    s[1] = "FrontPP_Z2_InspPos";
+                    s[0] = "FrontPP-Z1-ReturnPosSensor";
+                    s[1] = "FrontPP-Z2-InspPosSensor";
                 }
 
 

@@ -635,10 +635,11 @@ namespace telveLor
         private void ManualMoveThingsFlowStop_Click(object sender, EventArgs e)
         {
 
-            // The alarm does not return, so the stop below still goes ahead during an auto run.
+            // During an auto run the stop only warns.
             if (mMac.bAutoRun)
             {
                 mMac.ShowAlarm(mMac.GetString("AutoRunningCanNotSingleStep"), MESSAGETYPE.CriticalMsg);
+                return;
             }
 
             Button btn = sender as Button;

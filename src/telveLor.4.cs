@@ -132,7 +132,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     // Each Z pair, back and front, must have one axis at Return and the other at
@@ -156,7 +156,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -292,7 +292,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -328,7 +328,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -613,7 +613,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     if (((bIsPPZ1BackReturn == true && bIsPPZ2BackInsp == true) || (bIsPPZ1BackInsp == true && bIsPPZ2BackReturn == true)) && ((bIsPPZ1FrontReturn == true && bIsPPZ2FrontInsp == true) || (bIsPPZ1FrontInsp == true && bIsPPZ2FrontReturn == true)))
@@ -634,7 +634,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -753,7 +753,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -785,7 +785,7 @@ namespace telveLor
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 

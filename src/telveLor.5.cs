@@ -340,7 +340,7 @@ namespace telveLor
                     IsFrontPP_Z1_ReturnPosSensor = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     IsBackPP_Z2_InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     IsBackPP_Z2_ReturnPosSensor = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     IsFrontPP_Z2_InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     IsFrontPP_Z2_ReturnPosSensor = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -371,7 +371,7 @@ namespace telveLor
                     IsFrontPP_Z1_ReturnPosSensor = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     IsBackPP_Z2_InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     IsBackPP_Z2_ReturnPosSensor = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     IsFrontPP_Z2_InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     IsFrontPP_Z2_ReturnPosSensor = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -495,7 +495,7 @@ namespace telveLor
                     IsFrontPP_Z1_ReturnPosSensor = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     IsBackPP_Z2_InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     IsBackPP_Z2_ReturnPosSensor = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     IsFrontPP_Z2_InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     IsFrontPP_Z2_ReturnPosSensor = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     // Both Z axes of one side reporting the same position sensor at once is
@@ -539,7 +539,7 @@ namespace telveLor
                     IsFrontPP_Z1_ReturnPosSensor = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     IsBackPP_Z2_InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     IsBackPP_Z2_ReturnPosSensor = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    IsBackPP_Z2_GetPosSensor = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     IsFrontPP_Z2_InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     IsFrontPP_Z2_ReturnPosSensor = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 

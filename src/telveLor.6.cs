@@ -195,7 +195,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -221,7 +221,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -327,7 +327,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -361,7 +361,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -533,7 +533,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -559,7 +559,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -665,7 +665,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
@@ -699,7 +699,7 @@ namespace telveLor
 
                     bInspPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bReturnPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bGetPosSensor_Back_Z2 = mMac.GetInIO("BackPP-Z2-GetPosSensor");
 
                     bInspPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bReturnPosSensor_Front_Z2 = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");

@@ -145,7 +145,7 @@ namespace telveLor
                     bFrontPPZ1Return = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackPPZ2InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackPPZ2Return = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackPPZ2Catch = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackPPZ2Catch = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontPPZ2InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontPPZ2Return = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -175,7 +175,7 @@ namespace telveLor
                     bFrontPPZ1Return = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackPPZ2InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackPPZ2Return = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackPPZ2Catch = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackPPZ2Catch = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontPPZ2InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontPPZ2Return = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     // The list is a field shared between steps, so it is emptied before it is
@@ -304,7 +304,7 @@ namespace telveLor
                     bFrontPPZ1Return = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackPPZ2InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackPPZ2Return = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackPPZ2Catch = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackPPZ2Catch = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontPPZ2InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontPPZ2Return = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     // Both Z1 and Z2 of the same picker reporting the same sensor means the two
@@ -343,7 +343,7 @@ namespace telveLor
                     bFrontPPZ1Return = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bBackPPZ2InspPosSensor = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bBackPPZ2Return = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bBackPPZ2Catch = mMac.GetInIO("BackPP_Z2_GetPosSensor");
+                    bBackPPZ2Catch = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bFrontPPZ2InspPosSensor = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bFrontPPZ2Return = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     if (sScanPPZMove.Count != 0)
@@ -589,14 +589,14 @@ namespace telveLor
 
         /// <summary>
         /// Clears the single-run flag and resets the step to 0, so the next start begins from the
-        /// start of that flow. The warning during auto run does not return, so the stop still goes
-        /// ahead.
+        /// start of that flow. During auto run it only warns and leaves the flows alone.
         /// </summary>
         private void SingleStepStop_Click(object sender, EventArgs e)
         {
             if (mMac.bAutoRun == true)
             {
                 mMac.ShowAlarm(mMac.GetString("AutoRunningCanNotSingleStep"), CPC.MESSAGETYPE.WARNING, true);
+                return;
             }
 
             Button theButton = sender as Button;

@@ -152,11 +152,14 @@ namespace telveLor.Tests
             }
         }
 
-        [Fact]
-        public void DryRunCyclesAndFinishesByItself()
+        [Theory]
+        [InlineData("True")]
+        [InlineData("False")]
+        public void DryRunCyclesAndFinishesByItself(string sSingleTrayIn)
         {
             using (Rig rig = new Rig())
             {
+                lock (rig.Mac.SyncRoot) rig.Mac.Settings["SingleTrayIn"] = sSingleTrayIn;
                 rig.Park();
                 new Plant(rig, false);
                 Start(rig);
@@ -169,11 +172,12 @@ namespace telveLor.Tests
                 Assert.True(rig.Has(rig.Mac.Alarms, "Auto run ended"));
                 lock (rig.Mac.SyncRoot)
                 {
-                    // Holder_In went round NoTrayRunTimes (3) times, the scan did both halves, CV_Middle sent its no-tray flag.
+                    // Holder_In went round NoTrayRunTimes (3) times, the scan did both halves, CV_Middle sent its
+                    // no-tray flag, and CV_Middle2 passed each of the 3 cycles on.
                     Assert.Equal(3, rig.Mac.Logs.Count(l => l == "Holder_InStep Step = 110"));
                     Assert.True(rig.Mac.SentStrings.Count(l => l.StartsWith("12:")) >= 2);
-                    Assert.Contains("13,1", rig.Mac.SentFlags);
-                    Assert.Contains("Total Out Count = 0", rig.Mac.Logs);
+                    Assert.Contains(sSingleTrayIn == "True" ? "13,1" : "13,2", rig.Mac.SentFlags);
+                    Assert.Contains("Total Out Count = 3", rig.Mac.Logs);
                 }
                 Assert.False(rig.Mac.Lights["0,0"] || rig.Mac.Lights["1,0"]);
                 Assert.False(rig.Mac.GetOutIO("Scan-1-Front-1-Vacuum_On") || rig.Mac.GetOutIO("Scan-2-Front-2-Vacuum_On"));
@@ -246,6 +250,24 @@ namespace telveLor.Tests
                 Assert.False(rig.Mac.bHomeStatus);
                 Assert.True(rig.Has(rig.Mac.Logs, "---- EMO ----"));
                 Assert.All(Flows(rig), f => Assert.Equal(0, f.iStep));
+            }
+        }
+
+        [Fact]
+        public void StopButtonsOnlyWarnDuringAutoRun()
+        {
+            using (Rig rig = new Rig())
+            {
+                StartHeld(rig);
+                string sInfo = rig.Find<System.Windows.Forms.Label>("lb_ManualANAInfo").Text;
+                lock (rig.Mac.SyncRoot) rig.Mac.Logs.Clear();
+                foreach (string sStop in new[] { "SingleStep_ScanStepStop", "btn_ManualANAScanNozzleStop", "btn_manualthingstoscan1backstop" }) rig.Click(sStop);
+                rig.WaitFor(() => false, 300);
+                Assert.Equal(3, rig.Mac.Alarms.Count(a => a.EndsWith("Auto run is on: no single step")));
+                // The scan still waits for the in-holder at 300; the nozzle adjustment's stop left its label alone.
+                Assert.False(rig.Has(rig.Mac.Logs, "ScanStep Step ="), Steps(rig));
+                Assert.Equal(300, Flows(rig)[1].iStep);
+                Assert.Equal(sInfo, rig.Find<System.Windows.Forms.Label>("lb_ManualANAInfo").Text);
             }
         }
 

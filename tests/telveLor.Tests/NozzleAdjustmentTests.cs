@@ -254,6 +254,21 @@ namespace telveLor.Tests
         }
 
         [Fact]
+        public void BothScansAtOneEndAndBothBackZAtTheirGetSensorsStopAsInterference()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Park();
+                rig.Place("Scan_2", rig.Mac.GetMechanism("Scan_2_InHolderPos"));
+                rig.Place("BackPP_Z1", rig.Mac.GetMechanism("BackPP_Z1_GetPos"));
+                rig.Place("BackPP_Z2", rig.Mac.GetMechanism("BackPP_Z2_GetPos"));
+                rig.Click("btn_ManualANAScanNozzle");
+                Assert.True(rig.WaitFor(() => rig.Mac.bEMGStatue));
+                Assert.Equal("ERROR_RESTART: 機構干涉，請檢察機構與IO位置", rig.Mac.Alarms[0]);
+            }
+        }
+
+        [Fact]
         public void StartGatesRefuseWithTheirAlarmsAndStopEndsTheRun()
         {
             using (Rig rig = new Rig())

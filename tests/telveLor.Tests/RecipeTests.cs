@@ -81,7 +81,7 @@ namespace telveLor.Tests
             using (Rig rig = Machine())
             {
                 rig.Mac.bHomeStatus = false;
-                MCFObject oHost = new MCFObject { bLoad = true, sTrayName = "TrayA", bThingsHasPutIn = true };
+                MCFObject oHost = new MCFObject { bLoad = true, sTrayName = "TrayA", bThingsHasPutIn = true, bStartAutoRun = true };
                 List<int> steps = new List<int>();
                 bool bQueued = false;
                 lock (rig.Mac.SyncRoot) rig.Mac.UIObjects.Add(oHost);
@@ -109,6 +109,17 @@ namespace telveLor.Tests
                 Assert.DoesNotContain(Flag(FLAGS.C_AutoRunStart, 10), rig.Mac.SentFlags);
                 Assert.Empty(rig.Mac.SentStrings.FindAll(s => s.StartsWith((int)FLAGS.C_SendCAMFileName + ":")));
                 Assert.Empty(rig.Mac.Alarms);
+
+                // The host starts the auto run it is asked for a second time; the request stays until that run ends.
+                MCFObject oFlow = (MCFObject)rig.Field("oMCFObject");
+                Assert.True(rig.WaitFor(() => { lock (rig.Mac.SyncRoot) return rig.Mac.SentFlags.FindAll(s => s == Flag(FLAGS.C_AutoRunInspectStart, 1)).Count == 2; }));
+                rig.Form.AutoRunReset();
+                rig.Form.AutoRun();
+                rig.WaitFor(() => false, 300);
+                Assert.True(rig.Mac.bAutoRun);
+                Assert.Equal("TrayA", oFlow.sTrayName);
+                rig.Form.AutoRunStop();
+                Assert.True(rig.WaitFor(() => oFlow.sTrayName != "TrayA"));
             }
         }
 
