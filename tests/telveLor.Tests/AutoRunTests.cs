@@ -6,7 +6,7 @@ using Xunit;
 
 namespace telveLor.Tests
 {
-    /// <summary>J1: the host starts the automatic run (AutoRunReset, AutoRun); the tests play the host and the plant.</summary>
+    /// <summary>The host starts the automatic run (AutoRunReset, AutoRun); the tests play the host and the plant.</summary>
     public class AutoRunTests
     {
         static AutoRunData[] Flows(Rig rig)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace telveLor.Tests
 {
-    /// <summary>Issue 3: the host's CheckHome before homing and HomeDone after it (jobs.md J16).</summary>
+    /// <summary>The host's CheckHome before homing and HomeDone after it.</summary>
     public class HomeTests
     {
         /// <summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace telveLor.Tests
 {
-    /// <summary>Issue 11: vacuum, manual IO and axis buttons with their interlocks, unloader conveyor speed (J13-J15).</summary>
+    /// <summary>Vacuum, manual IO and axis buttons with their interlocks, unloader conveyor speed.</summary>
     public class IOTests
     {
         static double At(Rig rig, string sAxis)

@@ -9,7 +9,7 @@ using Xunit;
 namespace telveLor.Tests
 {
     /// <summary>
-    /// The manual material routines and the manual nozzle adjustment (jobs J4, J5), run by the
+    /// The manual material routines and the manual nozzle adjustment, run by the
     /// Th_TestRun runner one step per pass, started and stopped by their buttons.
     /// </summary>
     public class ManualRoutineTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace telveLor.Tests
 {
-    /// <summary>Issue 10: tray-size positions and the host's parameters (jobs.md J12, section 1).</summary>
+    /// <summary>Tray-size positions and the host's parameters.</summary>
     public class ParameterTests
     {
         static void RightClick(Control c)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace telveLor.Tests
 {
-    /// <summary>J2 single step of each station, J3 manual single scan (UI and host).</summary>
+    /// <summary>Single step of each station, manual single scan (UI and host).</summary>
     public class SingleStepTests
     {
         static readonly string[] Axes = { "InHolderX", "Scan_1", "Scan_2", "BackPP_Z1", "BackPP_Z2", "FrontPP_Z1", "FrontPP_Z2", "BackCCDZ", "FrontCCDZ", "GapAxis" };
