@@ -54,8 +54,7 @@ namespace telveLor
 		/// </summary>
 		private void AskForNextStep()
 		{
-			object lock_ANABlock = Lock_ANABlock;
-			lock (lock_ANABlock)
+			lock (Lock_ANABlock)
 			{
 				this.bBlock = true;
 			}
@@ -89,16 +88,16 @@ namespace telveLor
 			list.Add(this.ANAAdjustStep_5);
 			list.Add(this.ANAAdjustStep_6);
 			list.Add(this.ANAAdjustStep_7);
-			bool @checked = false;
+			bool bChecked = false;
 			for (int i = 0; i < list.Count; i++)
 			{
 				if (i == nStep)
 				{
-					@checked = true;
+					bChecked = true;
 				}
 				else
 				{
-					@checked = false;
+					bChecked = false;
 				}
 				if (list[i].InvokeRequired)
 				{
@@ -106,12 +105,12 @@ namespace telveLor
 					base.Invoke(d, new object[]
 					{
 						list[i],
-						@checked
+						bChecked
 					});
 				}
 				else
 				{
-					list[i].Checked = @checked;
+					list[i].Checked = bChecked;
 				}
 			}
 		}
@@ -124,16 +123,16 @@ namespace telveLor
 			List<CheckBox> list = new List<CheckBox>();
 			list.Add(this.ANAAdjustScan_1);
 			list.Add(this.ANAAdjustScan_2);
-			bool @checked = false;
+			bool bChecked = false;
 			for (int i = 0; i < list.Count; i++)
 			{
 				if (i == nScan)
 				{
-					@checked = true;
+					bChecked = true;
 				}
 				else
 				{
-					@checked = false;
+					bChecked = false;
 				}
 				if (list[i].InvokeRequired)
 				{
@@ -141,22 +140,22 @@ namespace telveLor
 					base.Invoke(d, new object[]
 					{
 						list[i],
-						@checked
+						bChecked
 					});
 				}
 				else
 				{
-					list[i].Checked = @checked;
+					list[i].Checked = bChecked;
 				}
 			}
-			int num = 0;
+			int nTargetNum = 0;
 			if (nScan == 0)
 			{
-				num = this.oAutoNozzleAdjustmentInfo[0].Count;
+				nTargetNum = this.oAutoNozzleAdjustmentInfo[0].Count;
 			}
 			else if (nScan == 1)
 			{
-				num = this.oAutoNozzleAdjustmentInfo[1].Count;
+				nTargetNum = this.oAutoNozzleAdjustmentInfo[1].Count;
 			}
 			if (this.tb_ANAAdjustTargetNum.InvokeRequired)
 			{
@@ -164,23 +163,23 @@ namespace telveLor
 				base.Invoke(d2, new object[]
 				{
 					this.tb_ANAAdjustTargetNum,
-					num
+					nTargetNum
 				});
 				return;
 			}
-			this.tb_ANAAdjustTargetNum.Text = num.ToString();
+			this.tb_ANAAdjustTargetNum.Text = nTargetNum.ToString();
 		}
         private void SetAlreadyAdjustNozzleNum(int nNum)
 		{
-			int num = 0;
+			int nShowNum = 0;
 			// A value of -1 is shown as 0.
 			if (nNum == -1)
 			{
-				num = 0;
+				nShowNum = 0;
 			}
 			else
 			{
-				num = nNum;
+				nShowNum = nNum;
 			}
 			if (this.tb_ANAAdjustCurNum.InvokeRequired)
 			{
@@ -188,11 +187,11 @@ namespace telveLor
 				base.Invoke(d, new object[]
 				{
 					this.tb_ANAAdjustCurNum,
-					num
+					nShowNum
 				});
 				return;
 			}
-			this.tb_ANAAdjustCurNum.Text = num.ToString();
+			this.tb_ANAAdjustCurNum.Text = nShowNum.ToString();
 		}
         #endregion
 
@@ -262,45 +261,42 @@ namespace telveLor
         /// </summary>
         private bool SetInspectResult(string sID, int Side, int _InspectResult, int _InspectPointNum)
 		{
-			int num = -1;
-			int num2 = -1;
+			int nStation = -1;
+			int nPosition = -1;
 			for (int i = 0; i < 6; i++)
 			{
 				for (int j = 0; j < 2; j++)
 				{
 					if (this.Station[i][j].bHasThings && this.Station[i][j].sID == sID)
 					{
-						num = i;
-						num2 = j;
+						nStation = i;
+						nPosition = j;
 					}
 				}
 			}
-			if (num == -1 || num2 == -1)
+			if (nStation == -1 || nPosition == -1)
 			{
 				return false;
 			}
-			this.Station[num][num2].nInspectResult = _InspectResult;
+			this.Station[nStation][nPosition].nInspectResult = _InspectResult;
 			return true;
 		}
         private bool CheckAllHasThing()
 		{
-			bool result = false;
 			for (int i = 0; i < 6; i++)
 			{
 				if (this.Station[i][0].bHasThings || this.Station[i][1].bHasThings)
 				{
-					result = true;
-					break;
+					return true;
 				}
 			}
-			return result;
+			return false;
 		}
         private bool CheckCirclePPHasThings()
 		{
 			// Looks only at stations 0 to 3, both positions, unlike CheckAllHasThing, which covers
 			// all six.
-			bool result = this.Station[0][0].bHasThings || this.Station[0][1].bHasThings || this.Station[1][0].bHasThings || this.Station[1][1].bHasThings || this.Station[2][0].bHasThings || this.Station[2][1].bHasThings || this.Station[3][0].bHasThings || this.Station[3][1].bHasThings;
-			return result;
+			return this.Station[0][0].bHasThings || this.Station[0][1].bHasThings || this.Station[1][0].bHasThings || this.Station[1][1].bHasThings || this.Station[2][0].bHasThings || this.Station[2][1].bHasThings || this.Station[3][0].bHasThings || this.Station[3][1].bHasThings;
 		}
         private void ResetAllThingsInfo()
 		{
@@ -395,40 +391,40 @@ namespace telveLor
         /// </summary>
         private List<int> FindVaccumIndex(int nScanNo)
 		{
-			List<int> list = new List<int>();
-			List<string> list2 = new List<string>();
+			List<int> nIndexList = new List<int>();
+			List<string> sCheckIOList = new List<string>();
 			if (nScanNo == 0)
 			{
-				list2.Add("Scan-1-Back-Nozzle-1-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-2-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-3-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-4-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-5-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-6-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-7-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-8-VacuumCheck");
-				list2.Add("Scan-1-Back-Nozzle-9-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-1-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-2-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-3-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-4-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-5-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-6-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-7-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-8-VacuumCheck");
+				sCheckIOList.Add("Scan-1-Back-Nozzle-9-VacuumCheck");
 			}
 			else
 			{
-				list2.Add("Scan-2-Back-Nozzle-1-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-2-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-3-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-4-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-5-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-6-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-7-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-8-VacuumCheck");
-				list2.Add("Scan-2-Back-Nozzle-9-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-1-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-2-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-3-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-4-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-5-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-6-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-7-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-8-VacuumCheck");
+				sCheckIOList.Add("Scan-2-Back-Nozzle-9-VacuumCheck");
 			}
 			for (int i = 0; i < 9; i++)
 			{
-				if (this.mMac.GetInIO(list2[i]))
+				if (this.mMac.GetInIO(sCheckIOList[i]))
 				{
-					list.Add(i);
+					nIndexList.Add(i);
 				}
 			}
-			return list;
+			return nIndexList;
 		}
         /// <summary>
         /// Ticks one back nozzle box and never clears the others. nInd must be 0 to 8; 9 or above
@@ -597,8 +593,7 @@ namespace telveLor
 		}
         private bool CheckFrontVaccum()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
         /// <summary>
         /// The back branch passes false and the front branch passes true, because the two nozzle
@@ -691,16 +686,16 @@ namespace telveLor
         /// </summary>
         private void GetSGCounterFlow()
 		{
-			CPC.AutoRunData refdata = default(CPC.AutoRunData);
-			CPC.AutoRunData refdata2 = default(CPC.AutoRunData);
+			CPC.AutoRunData FrontSGData = new CPC.AutoRunData();
+			CPC.AutoRunData BackSGData = new CPC.AutoRunData();
 			while (!this.bGetSGCounterValueStop)
 			{
 				if (this.bGetSGCounterValueStop)
 				{
 					return;
 				}
-				this.GetSingleSGCounterValue(0, ref refdata);
-				this.GetSingleSGCounterValue(1, ref refdata2);
+				this.GetSingleSGCounterValue(0, ref FrontSGData);
+				this.GetSingleSGCounterValue(1, ref BackSGData);
 			}
 		}
         /// <summary>
@@ -735,14 +730,11 @@ namespace telveLor
 			{
 				if (!this.bGetSGCounterValueStop)
 				{
-					bool flag = false;
-					object obj = null;
-					try
+					// The value is stored and shown under Lock_SGCounter, so other code taking
+					// that lock sees the stored value and the text box agree. The 100 ms wait
+					// is also spent holding the lock.
+					lock (Lock_SGCounter)
 					{
-                        // The value is stored and shown under Lock_SGCounter, so other code taking
-                        // that lock sees the stored value and the text box agree. The 100 ms wait
-                        // is also spent holding the lock.
-                        Monitor.Enter(obj = Lock_SGCounter, ref flag);
 						if (SGID == 0)
 						{
 							this.nFrontSGCounterValue = this.mMac.SG_CounterValue(SGID);
@@ -754,13 +746,6 @@ namespace telveLor
 							this.nBackSGCounterValue = this.mMac.SG_CounterValue(SGID);
 							this.ShowSGCounterValue_Back(this.tb_Scan2SGCounter.Name, this.nBackSGCounterValue);
 							this.mMac.WaitTime(100, false);
-						}
-					}
-					finally
-					{
-						if (flag)
-						{
-                            Monitor.Exit(obj);
 						}
 					}
 				}
@@ -889,16 +874,16 @@ namespace telveLor
 			{
 				if (button.Name == "btn_Scan1SetResolution")
 				{
-					int num = 1;
-					int.TryParse(this.tb_Scan1TargetResolution.Text, out num);
-					this.mMac.Set_SG_Resolution(0, num);
+					int nResolution = 1;
+					int.TryParse(this.tb_Scan1TargetResolution.Text, out nResolution);
+					this.mMac.Set_SG_Resolution(0, nResolution);
 					return;
 				}
 				if (button.Name == "btn_Scan2SetResolution")
 				{
-					int num = 1;
-					int.TryParse(this.tb_Scan2TargetResolution.Text, out num);
-					this.mMac.Set_SG_Resolution(1, num);
+					int nResolution = 1;
+					int.TryParse(this.tb_Scan2TargetResolution.Text, out nResolution);
+					this.mMac.Set_SG_Resolution(1, nResolution);
 					return;
 				}
 				if (button.Name == "btn_Scan1SetTriPos")
@@ -906,17 +891,17 @@ namespace telveLor
 					// Flag 19 is set to 1 before the channels are written and to 2 after, so all
 					// writes happen between the two flags.
 					this.mMac.SendFlag(19, 1);
-					double num = 0.0;
-					double num2 = 0.0;
-					double.TryParse(this.tb_Scan1TriggerPos_Back.Text, out num);
-					double.TryParse(this.tb_Scan1TriggerPos_Front.Text, out num2);
+					double fBackPos = 0.0;
+					double fFrontPos = 0.0;
+					double.TryParse(this.tb_Scan1TriggerPos_Back.Text, out fBackPos);
+					double.TryParse(this.tb_Scan1TriggerPos_Front.Text, out fFrontPos);
 					// Counts equal base plus the position times fCountTransfer, truncated toward
 					// zero. For example, with base 1000, text 2.5 and a factor of 400, the count
 					// is 1000 + 1000 = 2000. Channel 0 takes the back position and channel 1 the
 					// front.
-					this.mMac.Set_SG_StartPosition(0, 0, this.nSGTriggerBaseValue + (int)(num * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition(0, 0, this.nSGTriggerBaseValue + (int)(fBackPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
-					this.mMac.Set_SG_StartPosition(0, 1, this.nSGTriggerBaseValue + (int)(num2 * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition(0, 1, this.nSGTriggerBaseValue + (int)(fFrontPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
 					// Channels 2 to 31 are cleared to 0, so only the two trigger positions stay
 					// active. Each write is followed by 100 ms, making the whole button take about
@@ -932,13 +917,13 @@ namespace telveLor
 				if (button.Name == "btn_Scan2SetTriPos")
 				{
 					this.mMac.SendFlag(19, 1);
-					double num = 0.0;
-					double num2 = 0.0;
-					double.TryParse(this.tb_Scan2TriggerPos_Back.Text, out num);
-					double.TryParse(this.tb_Scan2TriggerPos_Front.Text, out num2);
-					this.mMac.Set_SG_StartPosition(1, 0, this.nSGTriggerBaseValue + (int)(num * this.fCountTransfer));
+					double fBackPos = 0.0;
+					double fFrontPos = 0.0;
+					double.TryParse(this.tb_Scan2TriggerPos_Back.Text, out fBackPos);
+					double.TryParse(this.tb_Scan2TriggerPos_Front.Text, out fFrontPos);
+					this.mMac.Set_SG_StartPosition(1, 0, this.nSGTriggerBaseValue + (int)(fBackPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
-					this.mMac.Set_SG_StartPosition(1, 1, this.nSGTriggerBaseValue + (int)(num2 * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition(1, 1, this.nSGTriggerBaseValue + (int)(fFrontPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
 					for (int i = 2; i < 32; i++)
 					{
@@ -953,14 +938,12 @@ namespace telveLor
 					if (this.rb_DataScan1SG.Checked)
 					{
 						this.mMac.Get_SG_TriggerDir(0);
-						int tickCount = Environment.TickCount;
 						// Lets pending UI messages run before the value is read back.
 						Application.DoEvents();
 						this.tb_ShowTriDir.Text = this.mMac.SG_DirectionValue(0).ToString();
 						return;
 					}
 					this.mMac.Get_SG_TriggerDir(1);
-					int tickCount2 = Environment.TickCount;
 					Application.DoEvents();
 					this.tb_ShowTriDir.Text = this.mMac.SG_DirectionValue(1).ToString();
 					return;
@@ -972,13 +955,11 @@ namespace telveLor
 						if (this.rb_DataScan1SG.Checked)
 						{
 							this.mMac.Get_SG_Resolution(0);
-							int tickCount3 = Environment.TickCount;
 							Application.DoEvents();
 							this.tb_ShowResolution.Text = this.mMac.SG_ResolutionValue(0).ToString();
 							return;
 						}
 						this.mMac.Get_SG_Resolution(1);
-						int tickCount4 = Environment.TickCount;
 						Application.DoEvents();
 						this.tb_ShowResolution.Text = this.mMac.SG_ResolutionValue(1).ToString();
 						return;
@@ -997,13 +978,11 @@ namespace telveLor
 						if (this.rb_DataScan1SG.Checked)
 						{
 							this.mMac.Get_SG_StartPosition(0, selectedIndex);
-							int tickCount5 = Environment.TickCount;
 							Application.DoEvents();
 							this.tb_ShowTriPos.Text = this.mMac.SG_TriggerPosValue(0).ToString();
 							return;
 						}
 						this.mMac.Get_SG_StartPosition(1, selectedIndex);
-						int tickCount6 = Environment.TickCount;
 						Application.DoEvents();
 						this.tb_ShowTriPos.Text = this.mMac.SG_TriggerPosValue(1).ToString();
 						return;
@@ -1042,29 +1021,29 @@ namespace telveLor
 								this.mMac.Set_SG_TriggerDir(1, 1);
 							}
 							Thread.Sleep(100);
-							int num = 1;
-							int.TryParse(this.tb_Scan1TargetResolution.Text, out num);
-							this.mMac.Set_SG_Resolution(0, num);
+							int nResolution = 1;
+							int.TryParse(this.tb_Scan1TargetResolution.Text, out nResolution);
+							this.mMac.Set_SG_Resolution(0, nResolution);
 							Thread.Sleep(100);
-							num = 1;
-							int.TryParse(this.tb_Scan2TargetResolution.Text, out num);
-							this.mMac.Set_SG_Resolution(1, num);
+							nResolution = 1;
+							int.TryParse(this.tb_Scan2TargetResolution.Text, out nResolution);
+							this.mMac.Set_SG_Resolution(1, nResolution);
 							Thread.Sleep(100);
-							int num2 = 0;
-							int num3 = 0;
-							int.TryParse(this.tb_Scan1TriggerPos_Back.Text, out num2);
-							int.TryParse(this.tb_Scan1TriggerPos_Front.Text, out num3);
-							this.mMac.Set_SG_StartPosition(0, 0, (int)(num2 * this.fCountTransfer));
+							int nBackPos = 0;
+							int nFrontPos = 0;
+							int.TryParse(this.tb_Scan1TriggerPos_Back.Text, out nBackPos);
+							int.TryParse(this.tb_Scan1TriggerPos_Front.Text, out nFrontPos);
+							this.mMac.Set_SG_StartPosition(0, 0, (int)(nBackPos * this.fCountTransfer));
 							Thread.Sleep(100);
-							this.mMac.Set_SG_StartPosition(0, 1, (int)(num3 * this.fCountTransfer));
+							this.mMac.Set_SG_StartPosition(0, 1, (int)(nFrontPos * this.fCountTransfer));
 							Thread.Sleep(100);
-							num2 = 0;
-							num3 = 0;
-							int.TryParse(this.tb_Scan2TriggerPos_Back.Text, out num2);
-							int.TryParse(this.tb_Scan2TriggerPos_Front.Text, out num3);
-							this.mMac.Set_SG_StartPosition(1, 0, (int)(num2 * this.fCountTransfer));
+							nBackPos = 0;
+							nFrontPos = 0;
+							int.TryParse(this.tb_Scan2TriggerPos_Back.Text, out nBackPos);
+							int.TryParse(this.tb_Scan2TriggerPos_Front.Text, out nFrontPos);
+							this.mMac.Set_SG_StartPosition(1, 0, (int)(nBackPos * this.fCountTransfer));
 							Thread.Sleep(100);
-							this.mMac.Set_SG_StartPosition(1, 1, (int)(num3 * this.fCountTransfer));
+							this.mMac.Set_SG_StartPosition(1, 1, (int)(nFrontPos * this.fCountTransfer));
 							Thread.Sleep(100);
 							return;
 						}
