@@ -87,18 +87,10 @@ namespace telveLor
                         break;
                     }
                     
-                    bool bSingleRequest = false, bLockTake = false;
-                    try
+                    bool bSingleRequest = false;
+                    lock (Lock_ManualStart)
                     {
-                        System.Threading.Monitor.Enter(Lock_ManualStart, ref bLockTake);
                         bSingleRequest = mAuto.bSingle;
-                    }
-                    finally
-                    {
-                        if (bLockTake)
-                        {
-                            System.Threading.Monitor.Exit(Lock_ManualStart);
-                        }
                     }
 
                     // With no request pending, the machine stays idle and nothing moves.
@@ -1175,20 +1167,11 @@ namespace telveLor
                         break;
                     }
                     ButtonChangeColor(SingleStep_ScanStep.Name, false);
-                    bool bLockTake1 = false;
-                    try
+                    lock (Lock_ManualStart)
                     {
-                        System.Threading.Monitor.Enter(Lock_ManualStart, ref bLockTake1);
                         if (mAuto.bSingle)
                         {
                             mAuto.bSingle = false;
-                        }
-                    }
-                    finally
-                    {
-                        if (bLockTake1)
-                        {
-                            System.Threading.Monitor.Exit(Lock_ManualStart);
                         }
                     }
 
@@ -2119,20 +2102,11 @@ namespace telveLor
                         break;
                     }
                     ButtonChangeColor(SingleStep_ScanStep.Name, false);
-                    bool bLockTake2 = false;
-                    try
+                    lock (Lock_ManualStart)
                     {
-                        System.Threading.Monitor.Enter(Lock_ManualStart, ref bLockTake2);
                         if (mAuto.bSingle)
                         {
                             mAuto.bSingle = false;
-                        }
-                    }
-                    finally
-                    {
-                        if (bLockTake2)
-                        {
-                            System.Threading.Monitor.Exit(Lock_ManualStart);
                         }
                     }
 
@@ -2171,20 +2145,11 @@ namespace telveLor
                     if (!bAutoRun)
                     {
                         ButtonChangeColor(SingleStep_ScanStep.Name, false);
-                        bool bLockTake3 = false;
-                        try
+                        lock (Lock_ManualStart)
                         {
-                            System.Threading.Monitor.Enter(Lock_ManualStart, ref bLockTake3);
                             if (mAuto.bSingle)
                             {
                                 mAuto.bSingle = false;
-                            }
-                        }
-                        finally
-                        {
-                            if (bLockTake3)
-                            {
-                                System.Threading.Monitor.Exit(Lock_ManualStart);
                             }
                         }
                         mMac.SetIOStatus("SG_1", false);
@@ -2521,13 +2486,13 @@ namespace telveLor
                             }
                             else if (bFrontEnable && bBackEnable)
                             {
-                                bRun &= bCheckFrontPPResult ? (bCheckBackPPResult) : false;
+                                bRun &= bCheckFrontPPResult && bCheckBackPPResult;
                             }
         
                         }
                         else
                         {
-                            bRun &= bCheckFrontPPResult ? (bCheckBackPPResult) : false;             
+                            bRun &= bCheckFrontPPResult && bCheckBackPPResult;
                         }
 
                         
