@@ -34,28 +34,8 @@ namespace telveLor
 			bool bNozzleSensor_3 = false;
 			bool bStatusSensor_4 = false;
 			bool bReturnPosSensor_4 = false;
-			// Every field is set before the struct is passed by ref, as C# requires definite
-			// assignment for a ref argument.
-			ServoStatus stateScanX1;
-			stateScanX1.INPOS = false;
-			stateScanX1.ORG = false;
-			stateScanX1.ELP = false;
-			stateScanX1.IRQ = false;
-			stateScanX1.EMG = false;
-			stateScanX1.SVO = false;
-			stateScanX1.DIR = false;
-			stateScanX1.ZPEL = false;
-			stateScanX1.ZMEL = false;
-			ServoStatus stateScanX2;
-			stateScanX2.INPOS = false;
-			stateScanX2.ORG = false;
-			stateScanX2.ELP = false;
-			stateScanX2.IRQ = false;
-			stateScanX2.EMG = false;
-			stateScanX2.SVO = false;
-			stateScanX2.DIR = false;
-			stateScanX2.ZPEL = false;
-			stateScanX2.ZMEL = false;
+			ServoStatus stateScanX1 = new ServoStatus();
+			ServoStatus stateScanX2 = new ServoStatus();
 			double dInHolderXPos = 0.0f;
 			double dScanXPos = 0.0f;
 			string sScanName = string.Empty;
@@ -1873,26 +1853,8 @@ namespace telveLor
 					break;
 				case 6107:
 					{
-						ServoStatus stateScan1;
-						stateScan1.INPOS = false;
-						stateScan1.ORG = false;
-						stateScan1.ELP = false;
-						stateScan1.IRQ = false;
-						stateScan1.EMG = false;
-						stateScan1.SVO = false;
-						stateScan1.DIR = false;
-						stateScan1.ZPEL = false;
-						stateScan1.ZMEL = false;
-						ServoStatus stateScan2;
-						stateScan2.INPOS = false;
-						stateScan2.ORG = false;
-						stateScan2.ELP = false;
-						stateScan2.IRQ = false;
-						stateScan2.EMG = false;
-						stateScan2.SVO = false;
-						stateScan2.DIR = false;
-						stateScan2.ZPEL = false;
-						stateScan2.ZMEL = false;
+						ServoStatus stateScan1 = new ServoStatus();
+						ServoStatus stateScan2 = new ServoStatus();
 						mMac.GetServoStatus("Scan_1", ref stateScan1);
 						mMac.GetServoStatus("Scan_2", ref stateScan2);
 						bScan1ORG = stateScan1.ORG;
@@ -2015,8 +1977,6 @@ namespace telveLor
 					break;
 				case 6525:
 					{
-						// new ServoStatus() zeroes every field, which is the same effect as the
-						// field-by-field setup at 6107.
 						ServoStatus stateScan1 = new ServoStatus();
 						ServoStatus stateScan2 = new ServoStatus();
 						mMac.GetServoStatus("Scan_1", ref stateScan1);
