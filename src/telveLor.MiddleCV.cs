@@ -58,7 +58,7 @@ namespace telveLor
                     // the flow relies on these increments to land on the next case label.
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-1-Forward", false, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 20:
@@ -107,7 +107,7 @@ namespace telveLor
                     // before the wait at 60.
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-1-Forward", true, true, 5, false))
 					{
-                        return (int)mAuto.iError; 
+                        return mAuto.iError; 
 					}
 					break;
                 case 55:
@@ -161,7 +161,7 @@ namespace telveLor
 				case 70:
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-1-Forward", false, true, 10, false))
 					{
-                        return (int)mAuto.iError; 
+                        return mAuto.iError; 
 					}
 					break;
 				// End of one cycle. Manual mode resets the button colour and the single request
@@ -261,19 +261,19 @@ namespace telveLor
 				case 10:
                     if (!mMac.SubAutoMotion(ref mAuto, "GapAxis_Pos", 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 20:
                     if (!mMac.SubAuto2IO(ref mAuto, "FrontRotateCylinder_On", true, "BackRotateCylinder_On", true, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 30:
                     if (!mMac.SubAuto2IO(ref mAuto, "Middle2CVBaffle-1-Cylinder_On", true, "Middle2CVBaffle-2-Cylinder_On", false, true, 5, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
                 case 35:
@@ -286,7 +286,7 @@ namespace telveLor
                 case 36:
                     if (!mMac.SubAutoWait(ref mAuto, 500, 1,false))
                     {
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
                     }
                     break;
                 case 37:
@@ -296,7 +296,7 @@ namespace telveLor
                 case 40:
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-2-Forward", true, true, 10, false))
                     {
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
                     }
                     break;
                 case 50:
@@ -414,7 +414,7 @@ namespace telveLor
 				case 80:
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-2-Forward", false, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 90:
@@ -424,14 +424,14 @@ namespace telveLor
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "Middle2CVBaffle-1-Cylinder_On", true, true, 10, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     else
                     {
                         if (!mMac.SubAuto2IO(ref mAuto, "Middle2CVBaffle-1-Cylinder_On", true, "Middle2CVBaffle-2-Cylinder_On", true, true, 10, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
 					break;
@@ -440,19 +440,19 @@ namespace telveLor
                     // against the baffles.
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-2-Forward", true, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 110:
                     if (!mMac.SubAutoWait(ref mAuto, 500, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 120:
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-2-Forward", false, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 130:
@@ -721,7 +721,7 @@ namespace telveLor
                 case 305:
                     if (!mMac.SubAuto2IO(ref mAuto, "FrontRotateCylinder_On", false, "BackRotateCylinder_On", false, true, 5, false))
                     {
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
                     }
                     break;
                 case 310:
@@ -733,7 +733,7 @@ namespace telveLor
                         }
                         if (!mMac.SubAutoWait(ref mAuto, i1, 10, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     break;
@@ -742,7 +742,7 @@ namespace telveLor
                     // leads on to 340.
                     if (!mMac.SubAuto4IO(ref mAuto, "FrontRotateCylinder_On", true, "BackRotateCylinder_On", true, "Middle2CVBaffle-1-Cylinder_On", false, "Middle2CVBaffle-2-Cylinder_On", false, true, 20, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 330:
@@ -756,7 +756,7 @@ namespace telveLor
                 case 335:
                     if (!mMac.SubAuto2IO(ref mAuto, "Middle2CVBaffle-1-Cylinder_On", false, "Middle2CVBaffle-2-Cylinder_On", false, true, 5, false))
                     {
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
                     }
                     break;
 				case 340:
@@ -768,13 +768,13 @@ namespace telveLor
 				case 350:
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-2-Forward", true, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 360:
                     if (!mMac.SubAutoWait(ref mAuto, 1000, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 370:
@@ -798,21 +798,21 @@ namespace telveLor
                     {
                         if (!mMac.SubAuto2IO(ref mAuto, "FrontRotateCylinder_On", false, "BackRotateCylinder_On", false, true, 5, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     else if (Station[5][0].bHasThings && Station[5][0].nInspectResult == 0)
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "FrontRotateCylinder_On", false, true, 5, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     else if (Station[5][1].bHasThings && Station[5][1].nInspectResult == 0)
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "BackRotateCylinder_On", false, true, 5, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     // Without a tray and with no good piece to go by, the front cylinder is turned.
@@ -820,7 +820,7 @@ namespace telveLor
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "FrontRotateCylinder_On", false, true, 5, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     else
@@ -837,7 +837,7 @@ namespace telveLor
                         }
                         if (!mMac.SubAutoWait(ref mAuto, i1, 10, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
                     }
                     break;
@@ -847,7 +847,7 @@ namespace telveLor
                     bMiddle2CVBaffleBackDone = true;
                     if (!mMac.SubAuto4IO(ref mAuto, "FrontRotateCylinder_On", true, "BackRotateCylinder_On", true, "Middle2CVBaffle-1-Cylinder_On", false, "Middle2CVBaffle-2-Cylinder_On", false, true, 5, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
                 case 425:
@@ -872,7 +872,7 @@ namespace telveLor
                         }
                         else if(!mMac.SubAuto2IO(ref mAuto, "Middle2CVBaffle-1-Cylinder_On", false, "Middle2CVBaffle-2-Cylinder_On", false, true, 5, false))
                         {
-                            return (int)mAuto.iError;
+                            return mAuto.iError;
                         }
 					}
 					break;
@@ -890,13 +890,13 @@ namespace telveLor
 				case 450:
                     if (!mMac.SubAutoIO(ref mAuto, "OutCV-2-Forward", true, true, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
 				case 460:
                     if (!mMac.SubAutoWait(ref mAuto, 2000, 10, false))
 					{
-                        return (int)mAuto.iError;
+                        return mAuto.iError;
 					}
 					break;
                 case 470:

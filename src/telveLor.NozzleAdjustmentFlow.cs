@@ -1300,7 +1300,7 @@ namespace telveLor
 							// or when single tray feed is off. Otherwise one sensor is enough. The
 							// halving on both sides of the comparison cancels out: for example,
 							// 100/2 > 60/2 gives the same result as 100 > 60.
-							if (isDouble || (bool)!mMac.GetUIBool("SingleTrayIn"))
+							if (isDouble || !mMac.GetUIBool("SingleTrayIn"))
 								bOK = (mMac.GetInIO("InBuffer-HasTray-1")) && (mMac.GetInIO("InBuffer-HasTray-2"));
 							else
 								bOK = mMac.GetInIO("InBuffer-HasTray-1");
@@ -1445,7 +1445,7 @@ namespace telveLor
 							bool isDouble = mMac.GetMechanism("TraySizeY") / 2.0 > fInHolderYSize / 2.0;
 							// The same single or double tray rule as at 1210 is applied to the
 							// holder sensors.
-							if (isDouble || (bool)!mMac.GetUIBool("SingleTrayIn"))
+							if (isDouble || !mMac.GetUIBool("SingleTrayIn"))
 								bOK = (mMac.GetInIO("InHolder-HasTray-1")) && (mMac.GetInIO("InHolder-HasTray-2"));
 							else
 								bOK = mMac.GetInIO("InHolder-HasTray-1");

@@ -399,8 +399,7 @@ namespace telveLor
         #region - 進料臺gap調整UI顯示
         private void btn_CalculatePos_MouseUp(object sender, MouseEventArgs e)
         {
-            MouseEventArgs m = e as MouseEventArgs;
-            if(m.Button == MouseButtons.Right)
+            if(e.Button == MouseButtons.Right)
             {                
                 // The count is not cleared by left clicks. Any two right clicks toggle the group
                 // and restart the count.
@@ -540,7 +539,7 @@ namespace telveLor
                 //Stop步驟
                 AutoNozzleAdjustmentEnd();
 
-                SetANAInfo((string)btn.Text);
+                SetANAInfo(btn.Text);
 
                 ButtonChangeColor(btn_ManualANAScanNozzle.Name, false);
 
@@ -551,7 +550,7 @@ namespace telveLor
                 //Stop步驟
                 AutoNozzleAdjustmentEnd();
 
-                SetANAInfo((string)btn.Text);
+                SetANAInfo(btn.Text);
 
                 SetExcuteANAStep(-1);
 
@@ -567,7 +566,7 @@ namespace telveLor
             {
                 AutoNozzleAdjustmentEnd();
 
-                SetANAInfo((string)btn.Text);
+                SetANAInfo(btn.Text);
 
                 ButtonChangeColor(btn_ManualANATestNozzle.Name, false);
 

@@ -862,25 +862,25 @@ namespace telveLor
             {
                 // The incoming integer is in thousandths. Example: 12345 becomes 12.345, which is
                 // shown with three decimals and stored in the mechanism data.
-                double dBaseThingsSizeX = (double)iValue / 1000.0;
+                double dBaseThingsSizeX = iValue / 1000.0;
                 BaseThingsSizeX.Text = dBaseThingsSizeX.ToString("0.000");
                 mMac.SetMechanism("BaseThingsSizeX", dBaseThingsSizeX);
             }
             else if (sParam == "BaseThingsSizeY")
             {
-                double dBaseThingsSizeY = (double)iValue / 1000.0;
+                double dBaseThingsSizeY = iValue / 1000.0;
                 BaseThingsSizeY.Text = dBaseThingsSizeY.ToString("0.000");
                 mMac.SetMechanism("BaseThingsSizeY", dBaseThingsSizeY);
             }
             else if (sParam == "BaseInHolderX")
             {
-                double dBaseInHolderX = (double)iValue / 1000.0;
+                double dBaseInHolderX = iValue / 1000.0;
                 BaseInHolderX.Text = dBaseInHolderX.ToString("0.000");
                 mMac.SetMechanism("BaseInHolderX", dBaseInHolderX);
             }
             else if (sParam == "BaseGapAxis")
             {
-                double dBaseGapAxis = (double)iValue / 1000.0;
+                double dBaseGapAxis = iValue / 1000.0;
                 BaseGapAxis.Text = dBaseGapAxis.ToString("0.000");
                 mMac.SetMechanism("BaseGapAxis", dBaseGapAxis);
             }

@@ -372,7 +372,7 @@ namespace telveLor
                     break;
                 // The vacuum settle wait advances by 10, from 60 to 70.
                 case 60:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 // When stopping, the vacuum check is skipped because the stop path leaves back 0
                 // unchanged.
@@ -522,7 +522,7 @@ namespace telveLor
                     }
                     break;
                 case 130:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 140:
                     if (mAuto.bSetStop) 
@@ -846,7 +846,7 @@ namespace telveLor
                     }
                     break;
                 case 260:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 270:
                     if (mAuto.bSetStop) 
@@ -957,7 +957,7 @@ namespace telveLor
                     }
                     break;
                 case 330: 
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 340: 
                     if (mAuto.bSetStop) 
@@ -1344,7 +1344,7 @@ namespace telveLor
                     }
                     break;
                 case 580:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 590:
                     if (mAuto.bSetStop) //SelectOne
@@ -1490,7 +1490,7 @@ namespace telveLor
                     }
                     break;
                 case 650:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 660:
                     if (mAuto.bSetStop) 
@@ -1801,7 +1801,7 @@ namespace telveLor
                     }
                     break;
                 case 780:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 790:
                     if (mAuto.bSetStop) 
@@ -1906,7 +1906,7 @@ namespace telveLor
                     }
                     break;
                 case 850:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 860:
                     if (mAuto.bSetStop) 

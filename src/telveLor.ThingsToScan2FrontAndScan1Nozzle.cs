@@ -76,7 +76,7 @@ namespace telveLor
                     mAuto.iStep = 50;
                     break;
                 case 50:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 60:
                     if (CheckBackVaccum(0))
@@ -149,7 +149,7 @@ namespace telveLor
                     mAuto.iStep = 110;
                     break;
                 case 110:
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10, false);
                     break;
                 case 120:
                     sList.Add("BackPP_Z2_InspPos");

@@ -64,7 +64,7 @@ namespace telveLor
                     // WaitVacDelayTime is cast to long milliseconds-style ticks for SubAutoWait.
                     // The step advances to 60 only after the wait, so step 60 reads the settled
                     // vacuum state.
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10);
                     break;
                 case 60://後折PP#1真空檢測
                     // On a vacuum failure the step is not advanced. The emergency flag is raised,
@@ -554,7 +554,7 @@ namespace telveLor
                     mAuto.iStep = 70;
                     break;
                 case 70://後折PP#2真空吸放打開延遲
-                    mMac.SubAutoWait(ref mAuto, (long)mMac.GetTimeSetup("WaitVacDelayTime"), 10);
+                    mMac.SubAutoWait(ref mAuto, mMac.GetTimeSetup("WaitVacDelayTime"), 10);
                     break;
                 case 80://後折PP#2真空檢測
                     if (CheckBackVaccum(1) == false)
