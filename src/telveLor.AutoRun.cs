@@ -49,7 +49,7 @@ namespace telveLor
 						{
 							cb_Manual_SingleScanEnable.Checked = true;
 						}
-						mAutoRun[1].bSingle = true;
+						mAutoRun[(int)FlowStep.ScanStep].bSingle = true;
 					}
 				}
 				else
@@ -86,7 +86,7 @@ namespace telveLor
 						{
 							cb_Manual_SingleScanEnable.Checked = true;
 						}
-						mAutoRun[1].bSingle = true;
+						mAutoRun[(int)FlowStep.ScanStep].bSingle = true;
 					}
 				}
 				else
@@ -410,33 +410,33 @@ namespace telveLor
 						}
 						if (bEnterSequence)
 						{
-							iRet = Holder_InStepFlow(ref mAutoRun[0], bRunning, bHasThings);
-							mMac.ShowAlarmbyError(iRet, mAutoRun[0]);
+							iRet = Holder_InStepFlow(ref mAutoRun[(int)FlowStep.Holder_InStep], bRunning, bHasThings);
+							mMac.ShowAlarmbyError(iRet, mAutoRun[(int)FlowStep.Holder_InStep]);
 						}
 						if (bEnterSequence)
 						{
-							iRet = ScanStepFlow(ref mAutoRun[1], bRunning, bHasThings, bProcess);
-							mMac.ShowAlarmbyError(iRet, mAutoRun[1]);
+							iRet = ScanStepFlow(ref mAutoRun[(int)FlowStep.ScanStep], bRunning, bHasThings, bProcess);
+							mMac.ShowAlarmbyError(iRet, mAutoRun[(int)FlowStep.ScanStep]);
 						}
 						if (bEnterSequence)
 						{
-							iRet = CV_MiddleStepFlow(ref mAutoRun[2], bRunning, bHasThings);
-							mMac.ShowAlarmbyError(iRet, mAutoRun[2]);
+							iRet = CV_MiddleStepFlow(ref mAutoRun[(int)FlowStep.CV_MiddleStep], bRunning, bHasThings);
+							mMac.ShowAlarmbyError(iRet, mAutoRun[(int)FlowStep.CV_MiddleStep]);
 						}
 						if (bEnterSequence)
 						{
-							iRet = CV_Middle2StepFlow(ref mAutoRun[3], bRunning, bHasThings, bProcess);
-							mMac.ShowAlarmbyError(iRet, mAutoRun[3]);
+							iRet = CV_Middle2StepFlow(ref mAutoRun[(int)FlowStep.CV_Middle2Step], bRunning, bHasThings, bProcess);
+							mMac.ShowAlarmbyError(iRet, mAutoRun[(int)FlowStep.CV_Middle2Step]);
 						}
 						if (bEnterSequence)
 						{
-							iRet = Holder_OutStepFlow(ref mAutoRun[4], bRunning, bHasThings);
-							mMac.ShowAlarmbyError(iRet, mAutoRun[4]);
+							iRet = Holder_OutStepFlow(ref mAutoRun[(int)FlowStep.Holder_OutStep], bRunning, bHasThings);
+							mMac.ShowAlarmbyError(iRet, mAutoRun[(int)FlowStep.Holder_OutStep]);
 						}
 						if (bEnterSequence)
 						{
-							iRet = CV_OutStepFlow(ref mAutoRun[5], bRunning, bHasThings);
-							mMac.ShowAlarmbyError(iRet, mAutoRun[5]);
+							iRet = CV_OutStepFlow(ref mAutoRun[(int)FlowStep.CV_OutStep], bRunning, bHasThings);
+							mMac.ShowAlarmbyError(iRet, mAutoRun[(int)FlowStep.CV_OutStep]);
 						}
 
 						// bFinish is set only when every step in mAutoRun has bStop set; with

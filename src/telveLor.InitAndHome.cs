@@ -50,12 +50,12 @@ namespace telveLor
             // There are mStepCount (6) slots, one per step name below. Indices 0..5 must stay in
             // line with any code that refers to these steps by index.
             mAutoRun = new AutoRunData[mStepCount];
-            mAutoRun[0].sLog = "Holder_InStep";
-            mAutoRun[1].sLog = "ScanStep";
-            mAutoRun[2].sLog = "CV_MiddleStep";
-            mAutoRun[3].sLog = "CV_Middle2Step";
-            mAutoRun[4].sLog = "Holder_OutStep";
-            mAutoRun[5].sLog = "CV_OutStep";            
+            mAutoRun[(int)FlowStep.Holder_InStep].sLog = "Holder_InStep";
+            mAutoRun[(int)FlowStep.ScanStep].sLog = "ScanStep";
+            mAutoRun[(int)FlowStep.CV_MiddleStep].sLog = "CV_MiddleStep";
+            mAutoRun[(int)FlowStep.CV_Middle2Step].sLog = "CV_Middle2Step";
+            mAutoRun[(int)FlowStep.Holder_OutStep].sLog = "Holder_OutStep";
+            mAutoRun[(int)FlowStep.CV_OutStep].sLog = "CV_OutStep";            
 
             mHomeOrder = new List<HomeItem>();
 

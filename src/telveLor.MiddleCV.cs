@@ -199,12 +199,12 @@ namespace telveLor
         /// </summary>
         void CountInspectResult(int nResult)
         {
-            if (nResult == 0)
+            if (nResult == (int)InspectResult.OK)
             {
                 nCurContNGCount = 0;
                 nCurContNFCount = 0;
             }
-            else if (nResult == 1)
+            else if (nResult == (int)InspectResult.NG)
             {
                 nCurContNGCount++;
                 if (nCurContNGCount >= mMac.GetUIInt("ContNGNum") && mMac.GetUIBool("ContNGStop"))
@@ -212,7 +212,7 @@ namespace telveLor
                     mMac.bFinish = true;
                 }
             }
-            else if (nResult == 2)
+            else if (nResult == (int)InspectResult.NF)
             {
                 nCurContNFCount++;
                 if (nCurContNFCount >= mMac.GetUIInt("ContNFNum") && mMac.GetUIBool("ContNFStop"))
@@ -333,9 +333,9 @@ namespace telveLor
 					{
                         if (mMac.GetUIBool("SingleTrayIn"))
                         {
-                            if (mMac.GetInIO("Middle2CV-TrayAt-1") && Station[4][0].bHasThings)
+                            if (mMac.GetInIO("Middle2CV-TrayAt-1") && Station[(int)StationNumber.CVMiddle][(int)StagePostion.A].bHasThings)
                             {
-                                WorkpieceExchange(4, 0, 5, 0);
+                                WorkpieceExchange((int)StationNumber.CVMiddle, (int)StagePostion.A, (int)StationNumber.CVOut, (int)StagePostion.A);
                                 nOutSystemCount++;
                                 mAuto.iStep = 80;
                             }
@@ -348,10 +348,10 @@ namespace telveLor
                         else if (!mMac.GetUIBool("SingleTrayIn"))
 						{
                             if ((mMac.GetInIO("Middle2CV-TrayAt-1") || mMac.GetInIO("Middle2CV-TrayAt-2"))
-                                    && (Station[4][0].bHasThings || Station[4][1].bHasThings))
+                                    && (Station[(int)StationNumber.CVMiddle][(int)StagePostion.A].bHasThings || Station[(int)StationNumber.CVMiddle][(int)StagePostion.B].bHasThings))
                             {
-                                WorkpieceExchange(4, 0, 5, 0);
-                                WorkpieceExchange(4, 1, 5, 1);
+                                WorkpieceExchange((int)StationNumber.CVMiddle, (int)StagePostion.A, (int)StationNumber.CVOut, (int)StagePostion.A);
+                                WorkpieceExchange((int)StationNumber.CVMiddle, (int)StagePostion.B, (int)StationNumber.CVOut, (int)StagePostion.B);
                                 nOutSystemCount++;
                                 mAuto.iStep = 80;
                             }
@@ -375,9 +375,9 @@ namespace telveLor
                     {
                         if (mMac.GetUIBool("SingleTrayIn"))
                         {
-                            if (Station[4][0].bHasThings)
+                            if (Station[(int)StationNumber.CVMiddle][(int)StagePostion.A].bHasThings)
                             {
-                                WorkpieceExchange(4, 0, 5, 0);
+                                WorkpieceExchange((int)StationNumber.CVMiddle, (int)StagePostion.A, (int)StationNumber.CVOut, (int)StagePostion.A);
                                 bMiddleCV2ReadyForGet = false;
                                 nOutSystemCount++;
                                 mAuto.iStep = 80;
@@ -390,10 +390,10 @@ namespace telveLor
                         }
                         else if (!mMac.GetUIBool("SingleTrayIn"))
                         {
-                            if ((Station[4][0].bHasThings || Station[4][1].bHasThings))
+                            if ((Station[(int)StationNumber.CVMiddle][(int)StagePostion.A].bHasThings || Station[(int)StationNumber.CVMiddle][(int)StagePostion.B].bHasThings))
                             {
-                                WorkpieceExchange(4, 0, 5, 0);
-                                WorkpieceExchange(4, 1, 5, 1);
+                                WorkpieceExchange((int)StationNumber.CVMiddle, (int)StagePostion.A, (int)StationNumber.CVOut, (int)StagePostion.A);
+                                WorkpieceExchange((int)StationNumber.CVMiddle, (int)StagePostion.B, (int)StationNumber.CVOut, (int)StagePostion.B);
                                 bMiddleCV2ReadyForGet = false;
                                 nOutSystemCount++;
                                 mAuto.iStep = 80;
@@ -480,7 +480,7 @@ namespace telveLor
 					{
                         if (mMac.GetUIBool("SingleTrayIn"))
                         {
-                            if (Station[5][0].bHasThings)
+                            if (Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings)
                             {
                                 mAuto.iStep = 300;
                             }
@@ -508,7 +508,7 @@ namespace telveLor
                         }
                         else
                         {
-                            if (Station[5][0].bHasThings || Station[5][1].bHasThings)
+                            if (Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings || Station[(int)StationNumber.CVOut][(int)StagePostion.B].bHasThings)
                             {
                                 mAuto.iStep = 400;
                             }
@@ -548,13 +548,13 @@ namespace telveLor
                         {
                             if (mMac.GetUIBool("NoWaitInspResOK"))
                             {
-                                Station[5][0].nInspectResult = 0;
+                                Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = (int)InspectResult.OK;
                                 nCurContNGCount = 0;
                                 nCurContNFCount = 0;
                             }
                             else
                             {
-                                Station[5][0].nInspectResult = 1;
+                                Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = (int)InspectResult.NG;
                                 nCurContNGCount++;
                                 if (nCurContNGCount >= mMac.GetUIInt("ContNGNum") && mMac.GetUIBool("ContNGStop"))
                                 {
@@ -563,13 +563,13 @@ namespace telveLor
                             }
                             mMac.SendFlag(13, 1);
                         }
-                        else if (Station[5][0].bHasThings)
+                        else if (Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings)
                         {
                             // sID must parse as an int or int.Parse throws. InspectDone is called
                             // once and its done flag is not checked before the result is stored.
-                            mMac.InspectDone(int.Parse(Station[5][0].sID), ref bInspDone, ref nInspResult);
-                            Station[5][0].nInspectResult = nInspResult;
-                            CountInspectResult(Station[5][0].nInspectResult);
+                            mMac.InspectDone(int.Parse(Station[(int)StationNumber.CVOut][(int)StagePostion.A].sID), ref bInspDone, ref nInspResult);
+                            Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = nInspResult;
+                            CountInspectResult(Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult);
                         }
                     }
                     else
@@ -580,15 +580,15 @@ namespace telveLor
                         {
                             if (mMac.GetUIBool("NoWaitInspResOK"))
                             {
-                                Station[5][0].nInspectResult = 0;
-                                Station[5][1].nInspectResult = 0;
+                                Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = (int)InspectResult.OK;
+                                Station[(int)StationNumber.CVOut][(int)StagePostion.B].nInspectResult = (int)InspectResult.OK;
                                 nCurContNGCount = 0;
                                 nCurContNFCount = 0;
                             }
                             else
                             {
-                                Station[5][0].nInspectResult = 1;
-                                Station[5][1].nInspectResult = 1;
+                                Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = (int)InspectResult.NG;
+                                Station[(int)StationNumber.CVOut][(int)StagePostion.B].nInspectResult = (int)InspectResult.NG;
                                 nCurContNGCount += 2;
                                 if (nCurContNGCount >= mMac.GetUIInt("ContNGNum") && mMac.GetUIBool("ContNGStop"))
                                 {
@@ -603,11 +603,11 @@ namespace telveLor
                             // leaves nInspResult unchanged, slot 1 gets the value from slot 0.
                             for (int nSlot = 0; nSlot < 2; nSlot++)
                             {
-                                if (Station[5][nSlot].bHasThings)
+                                if (Station[(int)StationNumber.CVOut][nSlot].bHasThings)
                                 {
-                                    mMac.InspectDone(int.Parse(Station[5][nSlot].sID), ref bInspDone, ref nInspResult);
-                                    Station[5][nSlot].nInspectResult = nInspResult;
-                                    CountInspectResult(Station[5][nSlot].nInspectResult);
+                                    mMac.InspectDone(int.Parse(Station[(int)StationNumber.CVOut][nSlot].sID), ref bInspDone, ref nInspResult);
+                                    Station[(int)StationNumber.CVOut][nSlot].nInspectResult = nInspResult;
+                                    CountInspectResult(Station[(int)StationNumber.CVOut][nSlot].nInspectResult);
                                 }
                             }
                         }
@@ -620,13 +620,13 @@ namespace telveLor
                     // options are set.
                     if (mMac.GetUIBool("SingleTrayIn"))
                     {
-                        if (!bAutoRun && !Station[5][0].bHasThings)
+                        if (!bAutoRun && !Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings)
                         {
-                            Station[5][0].bHasThings = true;
+                            Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings = true;
                         }
                         if (mMac.GetUIBool("NoWaitInspResNG"))
                         {
-                            Station[5][0].nInspectResult = 1;
+                            Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = (int)InspectResult.NG;
                             nCurContNGCount++;
                             if (nCurContNGCount >= mMac.GetUIInt("ContNGNum") && mMac.GetUIBool("ContNGStop"))
                             {
@@ -635,7 +635,7 @@ namespace telveLor
                         }
                         else if (mMac.GetUIBool("NoWaitInspResOK"))
                         {
-                            Station[5][0].nInspectResult = 0;
+                            Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = (int)InspectResult.OK;
                             nCurContNGCount = 0;
                             nCurContNFCount = 0;
                         }
@@ -643,8 +643,8 @@ namespace telveLor
                         {
                             // GetSimResult gives the result, which goes through CountInspectResult
                             // so that the stop limits work the same way as for real inspection.
-                            Station[5][0].nInspectResult = mMac.GetSimResult();
-                            CountInspectResult(Station[5][0].nInspectResult);
+                            Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult = mMac.GetSimResult();
+                            CountInspectResult(Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult);
                         }
                         mMac.SendFlag(13, 1);
                     }
@@ -652,18 +652,18 @@ namespace telveLor
                     {
                         for (int nSlot = 0; nSlot < 2; nSlot++)
                         {
-                            if (!bAutoRun && !Station[5][nSlot].bHasThings)
+                            if (!bAutoRun && !Station[(int)StationNumber.CVOut][nSlot].bHasThings)
                             {
-                                Station[5][nSlot].bHasThings = true;
+                                Station[(int)StationNumber.CVOut][nSlot].bHasThings = true;
                             }
                         }
                         if (mMac.GetUIBool("NoWaitInspResNG"))
                         {
                             for (int nSlot = 0; nSlot < 2; nSlot++)
                             {
-                                if (Station[5][nSlot].bHasThings)
+                                if (Station[(int)StationNumber.CVOut][nSlot].bHasThings)
                                 {
-                                    Station[5][nSlot].nInspectResult = 1;
+                                    Station[(int)StationNumber.CVOut][nSlot].nInspectResult = (int)InspectResult.NG;
                                 }
                             }
                             nCurContNGCount += 2;
@@ -676,9 +676,9 @@ namespace telveLor
                         {
                             for (int nSlot = 0; nSlot < 2; nSlot++)
                             {
-                                if (Station[5][nSlot].bHasThings)
+                                if (Station[(int)StationNumber.CVOut][nSlot].bHasThings)
                                 {
-                                    Station[5][nSlot].nInspectResult = 0;
+                                    Station[(int)StationNumber.CVOut][nSlot].nInspectResult = (int)InspectResult.OK;
                                 }
                             }
                             nCurContNGCount = 0;
@@ -688,10 +688,10 @@ namespace telveLor
                         {
                             for (int nSlot = 0; nSlot < 2; nSlot++)
                             {
-                                if (Station[5][nSlot].bHasThings)
+                                if (Station[(int)StationNumber.CVOut][nSlot].bHasThings)
                                 {
-                                    Station[5][nSlot].nInspectResult = mMac.GetSimResult();
-                                    CountInspectResult(Station[5][nSlot].nInspectResult);
+                                    Station[(int)StationNumber.CVOut][nSlot].nInspectResult = mMac.GetSimResult();
+                                    CountInspectResult(Station[(int)StationNumber.CVOut][nSlot].nInspectResult);
                                 }
                             }
                         }
@@ -702,7 +702,7 @@ namespace telveLor
                 case 300:
                     // Only a good piece, or a run without tray, is turned. Anything else skips the
                     // rotation and goes to 330 to be released without turning.
-                    if ((Station[5][0].bHasThings && Station[5][0].nInspectResult == 0) || !bHasTray)
+                    if ((Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult == (int)InspectResult.OK) || !bHasTray)
                     {
                         // The delay is clamped to at least 500 ms; for example a setting of 200
                         // becomes 500. The return value of this wait is not checked.
@@ -762,7 +762,7 @@ namespace telveLor
 				case 340:
 					// Station 5 slot 0 is handed on before the conveyor moves, and steps 350 to
 					// 370 then run the conveyor and return to 140.
-					GetWorkpiece(5,0);
+					GetWorkpiece((int)StationNumber.CVOut, (int)StagePostion.A);
 					mAuto.iStep =350;
 					break;
 				case 350:
@@ -794,21 +794,21 @@ namespace telveLor
                     // In double mode only the slots that hold a good piece are turned, whether the
                     // other slot holds an NG piece or none. If neither slot is good, the flow skips
                     // rotation and goes to 430.
-                    if (Station[5][0].bHasThings && Station[5][0].nInspectResult == 0 && Station[5][1].bHasThings && Station[5][1].nInspectResult == 0)
+                    if (Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult == (int)InspectResult.OK && Station[(int)StationNumber.CVOut][(int)StagePostion.B].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.B].nInspectResult == (int)InspectResult.OK)
                     {
                         if (!mMac.SubAuto2IO(ref mAuto, "FrontRotateCylinder_On", false, "BackRotateCylinder_On", false, true, 5, false))
                         {
                             return mAuto.iError;
                         }
                     }
-                    else if (Station[5][0].bHasThings && Station[5][0].nInspectResult == 0)
+                    else if (Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult == (int)InspectResult.OK)
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "FrontRotateCylinder_On", false, true, 5, false))
                         {
                             return mAuto.iError;
                         }
                     }
-                    else if (Station[5][1].bHasThings && Station[5][1].nInspectResult == 0)
+                    else if (Station[(int)StationNumber.CVOut][(int)StagePostion.B].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.B].nInspectResult == (int)InspectResult.OK)
                     {
                         if (!mMac.SubAutoIO(ref mAuto, "BackRotateCylinder_On", false, true, 5, false))
                         {
@@ -853,8 +853,8 @@ namespace telveLor
                 case 425:
                     // If any piece is NG, the flow waits at 430 for the out conveyor. If all
                     // pieces are good, it goes straight to the hand-over at 435.
-                    if ((Station[5][0].bHasThings && Station[5][0].nInspectResult != 0)
-                        || (Station[5][1].bHasThings && Station[5][1].nInspectResult != 0))
+                    if ((Station[(int)StationNumber.CVOut][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.A].nInspectResult != (int)InspectResult.OK)
+                        || (Station[(int)StationNumber.CVOut][(int)StagePostion.B].bHasThings && Station[(int)StationNumber.CVOut][(int)StagePostion.B].nInspectResult != (int)InspectResult.OK))
                     {
                         mAuto.iStep = 430;
                     }
@@ -880,8 +880,8 @@ namespace telveLor
                     // Clears the flag so that the next cycle, if it comes straight to 430, lowers
                     // the baffles itself.
                     bMiddle2CVBaffleBackDone = false;
-					GetWorkpiece(5,0);
-					GetWorkpiece(5,1);
+					GetWorkpiece((int)StationNumber.CVOut, (int)StagePostion.A);
+					GetWorkpiece((int)StationNumber.CVOut, (int)StagePostion.B);
 					mAuto.iStep=440;
 					break;
 				case 440:

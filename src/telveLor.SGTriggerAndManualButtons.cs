@@ -31,10 +31,10 @@ namespace telveLor
             mMac.Set_SG_ClearData((int)SG.Scan2);
 
             //設定SGCounter 和GPIO初始值
-            mMac.Set_SG_Counter(0, nSGTriggerBaseValue);
+            mMac.Set_SG_Counter((int)SG.Scan1, nSGTriggerBaseValue);
             // Both counters start at nSGTriggerBaseValue rather than zero. Every trigger position
             // below is an offset from this base, and ResetSGCount reloads the same value.
-            mMac.Set_SG_Counter(1, nSGTriggerBaseValue);
+            mMac.Set_SG_Counter((int)SG.Scan2, nSGTriggerBaseValue);
 
             //設定Counter方向
             if (!mMac.GetUIBool("SGFrontTriggerInvert"))
@@ -68,13 +68,13 @@ namespace telveLor
             nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
             // Arguments are counter index, then trigger slot. Slot 0 is the back trigger and slot
             // 1 the front, on counter 0 (Scan1).
-            mMac.Set_SG_StartPosition(0, 0, nPosValue);
+            mMac.Set_SG_StartPosition((int)SG.Scan1, 0, nPosValue);
 
             mMac.WaitTime(100);
 
             fPos = (int)mMac.GetMechanism("Scan1CCD_FrontTrigger");
             nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
-            mMac.Set_SG_StartPosition(0, 1, nPosValue);
+            mMac.Set_SG_StartPosition((int)SG.Scan1, 1, nPosValue);
 
             mMac.WaitTime(100);
 
@@ -84,13 +84,13 @@ namespace telveLor
                 fPos = (int)mMac.GetMechanism("Scan2CCD_BackTrigger");
             nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
             // Counter 1 is Scan2, with the same slot layout as Scan1.
-            mMac.Set_SG_StartPosition(1, 0, nPosValue);
+            mMac.Set_SG_StartPosition((int)SG.Scan2, 0, nPosValue);
 
             mMac.WaitTime(100);
 
             fPos = (int)mMac.GetMechanism("Scan2CCD_FrontTrigger");
             nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
-            mMac.Set_SG_StartPosition(1, 1, nPosValue);
+            mMac.Set_SG_StartPosition((int)SG.Scan2, 1, nPosValue);
 
             mMac.WaitTime(100);
 

@@ -733,15 +733,15 @@ namespace telveLor
                 // both slots are marked loaded.
                 if (mMac.GetUIBool("SingleTrayIn"))
                 {
-                    Station[1][0].bHasThings = true;
-                    Station[3][0].bHasThings = true;
+                    Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings = true;
+                    Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings = true;
                 }
                 else
                 {
-                    Station[1][0].bHasThings = true;
-                    Station[3][0].bHasThings = true;
-                    Station[1][1].bHasThings = true;
-                    Station[3][1].bHasThings = true;
+                    Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings = true;
+                    Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings = true;
+                    Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings = true;
+                    Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings = true;
                 }
                 PPCTriggerSingleInspectStep(0);
             }
@@ -752,16 +752,16 @@ namespace telveLor
 
                 if (mMac.GetUIBool("SingleTrayIn"))
                 {
-                    Station[0][0].bHasThings = true;
-                    Station[2][0].bHasThings = true;
+                    Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings = true;
+                    Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings = true;
                 }
                 else
                 {
-                    Station[0][0].bHasThings = true;
-                    Station[2][0].bHasThings = true;
+                    Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings = true;
+                    Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings = true;
 
-                    Station[0][1].bHasThings = true;
-                    Station[2][1].bHasThings = true;
+                    Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings = true;
+                    Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings = true;
                 }
 
                 PPCTriggerSingleInspectStep(1);

@@ -323,9 +323,9 @@ namespace telveLor
                 case 45:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[3][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
 
                             TTObject.TimeTick();
@@ -334,10 +334,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[3][0].bHasThings && Station[3][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
-                            WorkpieceExchange(3, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
 
                             TTObject.TimeTick();
@@ -414,12 +414,12 @@ namespace telveLor
                         if (!mAuto.bSetStop) {
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 0, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_1_Back, (int)StagePostion.A);
                         }
                         
-                        if (Station[2][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(2, 0, 1, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.A, (int)StationNumber.Scan_1_Front, (int)StagePostion.A);
                         }
                     }
                     else //Double Tray
@@ -428,20 +428,20 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 0, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_1_Back, (int)StagePostion.A);
 
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 0, 1);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_1_Back, (int)StagePostion.B);
                         }
                         
-                        if (Station[2][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(2, 0, 1, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.A, (int)StationNumber.Scan_1_Front, (int)StagePostion.A);
                         }
-                        if (Station[2][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(2, 1, 1, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.B, (int)StationNumber.Scan_1_Front, (int)StagePostion.B);
                         }
                     }
                     mAuto.iStep = 100;
@@ -594,9 +594,9 @@ namespace telveLor
                 case 153:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[3][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -604,10 +604,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[3][0].bHasThings && Station[3][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
-                            WorkpieceExchange(3, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -627,12 +627,12 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 0, 0);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_1_Back, (int)StagePostion.A);
                         }
                         
-                        if (Station[2][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(2, 0, 1, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.A, (int)StationNumber.Scan_1_Front, (int)StagePostion.A);
                         }
                     }
                     else //Double Tray
@@ -641,21 +641,21 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 0, 0);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_1_Back, (int)StagePostion.A);
 
                             WorkpieceObject pSrc_3 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_3, 0, 1);
+                            SetWorkpiece(pSrc_3, (int)StationNumber.Scan_1_Back, (int)StagePostion.B);
                         }
 
-                        if (Station[2][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(2, 0, 1, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.A, (int)StationNumber.Scan_1_Front, (int)StagePostion.A);
                         }
 
-                        if (Station[2][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(2, 1, 1, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.B, (int)StationNumber.Scan_1_Front, (int)StagePostion.B);
                         }
                     }
 
@@ -717,9 +717,9 @@ namespace telveLor
                 case 210:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[3][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -727,10 +727,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[3][0].bHasThings && Station[3][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
-                            WorkpieceExchange(3, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -802,9 +802,9 @@ namespace telveLor
                 case 240:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[3][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -812,10 +812,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[3][0].bHasThings && Station[3][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(3, 0, 4, 0);
-                            WorkpieceExchange(3, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -894,21 +894,21 @@ namespace telveLor
 
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[2][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(2, 0, 1, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.A, (int)StationNumber.Scan_1_Front, (int)StagePostion.A);
                         }
                     }
                     else //Double Tray
                     {
-                        if (Station[2][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(2, 0, 1, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.A, (int)StationNumber.Scan_1_Front, (int)StagePostion.A);
                         }
 
-                        if (Station[2][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(2, 1, 1, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_2_Back, (int)StagePostion.B, (int)StationNumber.Scan_1_Front, (int)StagePostion.B);
                         }
                     }
                     if (bInHolderGetDone)
@@ -993,7 +993,7 @@ namespace telveLor
 
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 0, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_1_Back, (int)StagePostion.A);
                         }
                     }
                     else //Double Tray
@@ -1002,11 +1002,11 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 0, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_1_Back, (int)StagePostion.A);
 
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 0, 1);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_1_Back, (int)StagePostion.B);
                         }
                     }
                     mAuto.iStep = 370;
@@ -1299,9 +1299,9 @@ namespace telveLor
                 case 565:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[1][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1309,10 +1309,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[1][0].bHasThings && Station[1][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
-                            WorkpieceExchange(1, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1383,12 +1383,12 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 2, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_2_Back, (int)StagePostion.A);
                         }
                         
-                        if (Station[0][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(0, 0, 3, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.A, (int)StationNumber.Scan_2_Front, (int)StagePostion.A);
                         }
                     }
                     else //Double Tray
@@ -1397,20 +1397,20 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 2, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_2_Back, (int)StagePostion.A);
 
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 2, 1);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_2_Back, (int)StagePostion.B);
                         }
                         
-                        if (Station[0][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(0, 0, 3, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.A, (int)StationNumber.Scan_2_Front, (int)StagePostion.A);
                         }
-                        if (Station[0][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(0, 1, 3, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.B, (int)StationNumber.Scan_2_Front, (int)StagePostion.B);
                         }
                     }
                     mAuto.iStep = 620;
@@ -1555,9 +1555,9 @@ namespace telveLor
                 case 673:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[1][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1565,10 +1565,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[1][0].bHasThings && Station[1][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
-                            WorkpieceExchange(1, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1585,12 +1585,12 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 2, 0);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_2_Back, (int)StagePostion.A);
                         }
                         
-                        if (Station[0][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(0, 0, 3, 0);                            
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.A, (int)StationNumber.Scan_2_Front, (int)StagePostion.A);                            
                         }
                     }
                     else //Double Tray
@@ -1599,21 +1599,21 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 2, 0);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_2_Back, (int)StagePostion.A);
 
                             WorkpieceObject pSrc_3 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_3, 2, 1);
+                            SetWorkpiece(pSrc_3, (int)StationNumber.Scan_2_Back, (int)StagePostion.B);
                         }
 
-                        if (Station[0][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(0, 0, 3, 0);                            
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.A, (int)StationNumber.Scan_2_Front, (int)StagePostion.A);                            
                         }
 
-                        if (Station[0][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(0, 1, 3, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.B, (int)StationNumber.Scan_2_Front, (int)StagePostion.B);
                         }
                     }
 
@@ -1673,9 +1673,9 @@ namespace telveLor
                 case 730:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[1][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1683,10 +1683,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[1][0].bHasThings && Station[1][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
-                            WorkpieceExchange(1, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1758,9 +1758,9 @@ namespace telveLor
                 case 760:
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[1][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1768,10 +1768,10 @@ namespace telveLor
                     }
                     else //Double Tray
                     {
-                        if (Station[1][0].bHasThings && Station[1][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings && Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(1, 0, 4, 0);
-                            WorkpieceExchange(1, 1, 4, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.A, (int)StationNumber.CVMiddle, (int)StagePostion.A);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Front, (int)StagePostion.B, (int)StationNumber.CVMiddle, (int)StagePostion.B);
                             bMiddleCVReadyForGet = false;
                             TTObject.TimeTick();
                             mMac.SendString(9, TTObject.GetTT().ToString("#0.00"));
@@ -1846,21 +1846,21 @@ namespace telveLor
 
                     if (mMac.GetUIBool("SingleTrayIn")) //Single Tray
                     {
-                        if (Station[0][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(0, 0, 3, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.A, (int)StationNumber.Scan_2_Front, (int)StagePostion.A);
                         }
                     }
                     else //Double Tray
                     {
-                        if (Station[0][0].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings)
                         {
-                            WorkpieceExchange(0, 0, 3, 0);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.A, (int)StationNumber.Scan_2_Front, (int)StagePostion.A);
                         }
 
-                        if (Station[0][1].bHasThings)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings)
                         {
-                            WorkpieceExchange(0, 1, 3, 1);
+                            WorkpieceExchange((int)StationNumber.Scan_1_Back, (int)StagePostion.B, (int)StationNumber.Scan_2_Front, (int)StagePostion.B);
                         }
                     }
                     if (bInHolderGetDone)
@@ -1939,7 +1939,7 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_1 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_1, 2, 0);
+                            SetWorkpiece(pSrc_1, (int)StationNumber.Scan_2_Back, (int)StagePostion.A);
                         }
 
                     }
@@ -1949,11 +1949,11 @@ namespace telveLor
                         {
                             WorkpieceObject pSrc_2 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_2, 2, 0);
+                            SetWorkpiece(pSrc_2, (int)StationNumber.Scan_2_Back, (int)StagePostion.A);
 
                             WorkpieceObject pSrc_3 = new WorkpieceObject(nInSystemCount.ToString());
                             nInSystemCount++;
-                            SetWorkpiece(pSrc_3, 2, 1);
+                            SetWorkpiece(pSrc_3, (int)StationNumber.Scan_2_Back, (int)StagePostion.B);
                         }
                     }
                     mAuto.iStep = 890;
@@ -2196,11 +2196,11 @@ namespace telveLor
                 case 2001:
                     if (nScanProcessNumber == 1)
                     {
-                        mMac.Set_SG_Counter(0, nSGTriggerBaseValue);
+                        mMac.Set_SG_Counter((int)SG.Scan1, nSGTriggerBaseValue);
                     }
                     else if (nScanProcessNumber == 2)
                     {
-                        mMac.Set_SG_Counter(1, nSGTriggerBaseValue);
+                        mMac.Set_SG_Counter((int)SG.Scan2, nSGTriggerBaseValue);
                     }
                     mAuto.iStep = 2002;
                     break;
@@ -2223,7 +2223,7 @@ namespace telveLor
                         {
                             if (bFrontEnable)
                             {
-                                if (Station[1][0].bHasThings == true || Station[1][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.GetInt(0, 1, ref iFrontWorkpiece);
                                 }
@@ -2231,7 +2231,7 @@ namespace telveLor
 
                             if (bBackEnable)
                             {
-                                if (Station[0][0].bHasThings == true || Station[0][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.GetInt(1, 1, ref iBackWorkpiece);
                                 }
@@ -2241,7 +2241,7 @@ namespace telveLor
                         {
                             if (bFrontEnable)
                             {
-                                if (Station[3][0].bHasThings == true || Station[3][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.GetInt(0, 1, ref iFrontWorkpiece);
                                 }
@@ -2249,7 +2249,7 @@ namespace telveLor
 
                             if (bBackEnable)
                             {
-                                if (Station[2][0].bHasThings == true || Station[2][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.GetInt(1, 1, ref iBackWorkpiece);
                                 }
@@ -2258,24 +2258,24 @@ namespace telveLor
                     }
                     else if(nScanProcessNumber == 1)
                     {
-                        if (Station[1][0].bHasThings == true || Station[1][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.GetInt(0, nInSystemCount , ref iFrontWorkpiece);
                         }
 
-                        if (Station[0][0].bHasThings == true || Station[0][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.GetInt(1, nInSystemCount, ref iBackWorkpiece);
                         }
                     }
                     else if (nScanProcessNumber == 2)
                     {
-                        if (Station[3][0].bHasThings == true || Station[3][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.GetInt(0, nInSystemCount, ref iFrontWorkpiece);
                         }
 
-                        if (Station[2][0].bHasThings == true || Station[2][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.GetInt(1, nInSystemCount, ref iBackWorkpiece);
                         }
@@ -2303,7 +2303,7 @@ namespace telveLor
                         {
                             if (bFrontEnable)
                             {
-                                if (Station[1][0].bHasThings == true || Station[1][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.SendFlag(0, nInSystemCount);
                                 }
@@ -2311,7 +2311,7 @@ namespace telveLor
 
                             if (bBackEnable)
                             {
-                                if (Station[0][0].bHasThings == true || Station[0][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.SendFlag(1, nInSystemCount);                                    
                                 }
@@ -2321,7 +2321,7 @@ namespace telveLor
                         {
                             if (bFrontEnable)
                             {
-                                if (Station[3][0].bHasThings == true || Station[3][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.SendFlag(0, nInSystemCount);
                                 }
@@ -2329,7 +2329,7 @@ namespace telveLor
 
                             if (bBackEnable)
                             {
-                                if (Station[2][0].bHasThings == true || Station[2][1].bHasThings == true)
+                                if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings == true)
                                 {
                                     mMac.SendFlag(1, nInSystemCount);                                   
                                 }
@@ -2338,30 +2338,30 @@ namespace telveLor
                     }
                     else if (nScanProcessNumber == 1)
                     {
-                        if (Station[1][0].bHasThings == true || Station[1][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.SendFlag(0, nInSystemCount);
-                            mMac.SaveAutoLog("Scan#1 FrontStartLive, Things["+ Station[1][0].bHasThings.ToString() + "," + Station[1][1].bHasThings.ToString()+"]");
+                            mMac.SaveAutoLog("Scan#1 FrontStartLive, Things["+ Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings.ToString() + "," + Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings.ToString()+"]");
                         }
 
-                        if (Station[0][0].bHasThings == true || Station[0][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.SendFlag(1, nInSystemCount);
-                            mMac.SaveAutoLog("Scan#1 BackStartLive, Things[" + Station[0][0].bHasThings.ToString() + "," + Station[0][1].bHasThings.ToString() + "]");
+                            mMac.SaveAutoLog("Scan#1 BackStartLive, Things[" + Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings.ToString() + "," + Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings.ToString() + "]");
                         }
                     }
                     else if (nScanProcessNumber == 2)
                     {
-                        if (Station[3][0].bHasThings == true || Station[3][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.SendFlag(0, nInSystemCount);
-                            mMac.SaveAutoLog("Scan#2 FrontStartLive, Things[" + Station[3][0].bHasThings.ToString() + "," + Station[3][1].bHasThings.ToString() + "]");
+                            mMac.SaveAutoLog("Scan#2 FrontStartLive, Things[" + Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings.ToString() + "," + Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings.ToString() + "]");
                         }
 
-                        if (Station[2][0].bHasThings == true || Station[2][1].bHasThings == true)
+                        if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings == true)
                         {
                             mMac.SendFlag(1, nInSystemCount);
-                            mMac.SaveAutoLog("Scan#2 BackStartLive, Things[" + Station[2][0].bHasThings.ToString() + "," + Station[2][1].bHasThings.ToString() + "]");
+                            mMac.SaveAutoLog("Scan#2 BackStartLive, Things[" + Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings.ToString() + "," + Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings.ToString() + "]");
                         }
                     }
                     mAuto.dTime = Environment.TickCount;
@@ -2387,7 +2387,7 @@ namespace telveLor
                             {
                                 if (bFrontEnable)
                                 {
-                                    if (Station[1][0].bHasThings == true || Station[1][1].bHasThings == true)
+                                    if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings == true)
                                     {
                                         mMac.CheckFlag(0, nInSystemCount, ref bCheckFrontPPResult);
                                     }
@@ -2398,7 +2398,7 @@ namespace telveLor
                                 }
                                 if (bBackEnable)
                                 {
-                                    if (Station[0][0].bHasThings == true || Station[0][1].bHasThings == true)
+                                    if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings == true)
                                     {
                                         mMac.CheckFlag(1, nInSystemCount, ref bCheckBackPPResult);
                                     }
@@ -2412,7 +2412,7 @@ namespace telveLor
                             {
                                 if (bFrontEnable)
                                 {
-                                    if (Station[3][0].bHasThings == true || Station[3][1].bHasThings == true)
+                                    if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings == true)
                                     {
                                         mMac.CheckFlag(0, nInSystemCount, ref bCheckFrontPPResult);
                                     }
@@ -2423,7 +2423,7 @@ namespace telveLor
                                 }
                                 if (bBackEnable)
                                 {
-                                    if (Station[2][0].bHasThings == true || Station[2][1].bHasThings == true)
+                                    if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings == true)
                                     {
                                         mMac.CheckFlag(1, nInSystemCount, ref bCheckBackPPResult);
                                     }
@@ -2436,7 +2436,7 @@ namespace telveLor
                         }
                         else if (nScanProcessNumber == 1)
                         {
-                            if (Station[0][0].bHasThings == true || Station[0][1].bHasThings == true)
+                            if (Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings == true)
                             {
                                 mMac.CheckFlag(1, nInSystemCount, ref bCheckBackPPResult);
                             }
@@ -2444,7 +2444,7 @@ namespace telveLor
                             {
                                 bCheckBackPPResult = true;
                             }
-                            if (Station[1][0].bHasThings == true || Station[1][1].bHasThings == true)
+                            if (Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings == true)
                             {
                                 mMac.CheckFlag(0, nInSystemCount, ref bCheckFrontPPResult);
                             }
@@ -2455,7 +2455,7 @@ namespace telveLor
                         }
                         else if (nScanProcessNumber == 2)
                         {
-                            if (Station[2][0].bHasThings == true || Station[2][1].bHasThings == true)
+                            if (Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings == true)
                             {
                                 mMac.CheckFlag(1, nInSystemCount, ref bCheckBackPPResult);
                             }
@@ -2463,7 +2463,7 @@ namespace telveLor
                             {
                                 bCheckBackPPResult = true;
                             }
-                            if (Station[3][0].bHasThings == true || Station[3][1].bHasThings == true)
+                            if (Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings == true || Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings == true)
                             {
                                 mMac.CheckFlag(0, nInSystemCount, ref bCheckFrontPPResult);
                             }

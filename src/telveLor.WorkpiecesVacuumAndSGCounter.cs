@@ -285,7 +285,7 @@ namespace telveLor
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				if (this.Station[i][0].bHasThings || this.Station[i][1].bHasThings)
+				if (this.Station[i][(int)StagePostion.A].bHasThings || this.Station[i][(int)StagePostion.B].bHasThings)
 				{
 					return true;
 				}
@@ -296,14 +296,17 @@ namespace telveLor
 		{
 			// Looks only at stations 0 to 3, both positions, unlike CheckAllHasThing, which covers
 			// all six.
-			return this.Station[0][0].bHasThings || this.Station[0][1].bHasThings || this.Station[1][0].bHasThings || this.Station[1][1].bHasThings || this.Station[2][0].bHasThings || this.Station[2][1].bHasThings || this.Station[3][0].bHasThings || this.Station[3][1].bHasThings;
+			return this.Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.A].bHasThings || this.Station[(int)StationNumber.Scan_1_Back][(int)StagePostion.B].bHasThings ||
+				this.Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.A].bHasThings || this.Station[(int)StationNumber.Scan_1_Front][(int)StagePostion.B].bHasThings ||
+				this.Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.A].bHasThings || this.Station[(int)StationNumber.Scan_2_Back][(int)StagePostion.B].bHasThings ||
+				this.Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.A].bHasThings || this.Station[(int)StationNumber.Scan_2_Front][(int)StagePostion.B].bHasThings;
 		}
         private void ResetAllThingsInfo()
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				this.GetWorkpiece(i, 0);
-				this.GetWorkpiece(i, 1);
+				this.GetWorkpiece(i, (int)StagePostion.A);
+				this.GetWorkpiece(i, (int)StagePostion.B);
 			}
 		}
         /// <summary>
@@ -694,8 +697,8 @@ namespace telveLor
 				{
 					return;
 				}
-				this.GetSingleSGCounterValue(0, ref FrontSGData);
-				this.GetSingleSGCounterValue(1, ref BackSGData);
+				this.GetSingleSGCounterValue((int)SG.Scan1, ref FrontSGData);
+				this.GetSingleSGCounterValue((int)SG.Scan2, ref BackSGData);
 			}
 		}
         /// <summary>
@@ -709,7 +712,7 @@ namespace telveLor
 			switch (mAuto.iStep)
 			{
 			case 0:
-				if (SGID == 0)
+				if (SGID == (int)SG.Scan1)
 				{
 					this.evt_FrontSGCounterRead.WaitOne();
 				}
@@ -735,7 +738,7 @@ namespace telveLor
 					// is also spent holding the lock.
 					lock (Lock_SGCounter)
 					{
-						if (SGID == 0)
+						if (SGID == (int)SG.Scan1)
 						{
 							this.nFrontSGCounterValue = this.mMac.SG_CounterValue(SGID);
 							this.ShowSGCounterValue_Front(this.tb_Scan1SGCounter.Name, this.nFrontSGCounterValue);
@@ -826,12 +829,12 @@ namespace telveLor
 			Button button = sender as Button;
 			if (button.Name == "btn_Scan1ClearData")
 			{
-				this.mMac.Set_SG_ClearData(0);
+				this.mMac.Set_SG_ClearData((int)SG.Scan1);
 				return;
 			}
 			if (button.Name == "btn_Scan2ClearData")
 			{
-				this.mMac.Set_SG_ClearData(1);
+				this.mMac.Set_SG_ClearData((int)SG.Scan2);
 				return;
 			}
 			if (button.Name == "btn_Scan1SetCounter")
@@ -840,34 +843,34 @@ namespace telveLor
 				// int.TryParse sets its out value to 0 on failure, so the preset 100 does not
 				// survive bad or empty text. The same applies to every TryParse default below.
 				int.TryParse(this.tb_Scan1TargerCounter.Text, out counter);
-				this.mMac.Set_SG_Counter(0, counter);
+				this.mMac.Set_SG_Counter((int)SG.Scan1, counter);
 				return;
 			}
 			if (button.Name == "btn_Scan2SetCounter")
 			{
 				int counter = 100;
 				int.TryParse(this.tb_Scan2TargerCounter.Text, out counter);
-				this.mMac.Set_SG_Counter(1, counter);
+				this.mMac.Set_SG_Counter((int)SG.Scan2, counter);
 				return;
 			}
 			if (button.Name == "btn_Scan1SetTriDir")
 			{
 				if (this.rb_Scan1DirF.Checked)
 				{
-					this.mMac.Set_SG_TriggerDir(0, 0);
+					this.mMac.Set_SG_TriggerDir((int)SG.Scan1, (int)TriggerDirectrion.Forward);
 					return;
 				}
-				this.mMac.Set_SG_TriggerDir(0, 1);
+				this.mMac.Set_SG_TriggerDir((int)SG.Scan1, (int)TriggerDirectrion.Backward);
 				return;
 			}
 			else if (button.Name == "btn_Scan2SetTriDir")
 			{
 				if (this.rb_Scan2DirF.Checked)
 				{
-					this.mMac.Set_SG_TriggerDir(1, 0);
+					this.mMac.Set_SG_TriggerDir((int)SG.Scan2, (int)TriggerDirectrion.Forward);
 					return;
 				}
-				this.mMac.Set_SG_TriggerDir(1, 1);
+				this.mMac.Set_SG_TriggerDir((int)SG.Scan2, (int)TriggerDirectrion.Backward);
 				return;
 			}
 			else
@@ -876,14 +879,14 @@ namespace telveLor
 				{
 					int nResolution = 1;
 					int.TryParse(this.tb_Scan1TargetResolution.Text, out nResolution);
-					this.mMac.Set_SG_Resolution(0, nResolution);
+					this.mMac.Set_SG_Resolution((int)SG.Scan1, nResolution);
 					return;
 				}
 				if (button.Name == "btn_Scan2SetResolution")
 				{
 					int nResolution = 1;
 					int.TryParse(this.tb_Scan2TargetResolution.Text, out nResolution);
-					this.mMac.Set_SG_Resolution(1, nResolution);
+					this.mMac.Set_SG_Resolution((int)SG.Scan2, nResolution);
 					return;
 				}
 				if (button.Name == "btn_Scan1SetTriPos")
@@ -899,16 +902,16 @@ namespace telveLor
 					// zero. For example, with base 1000, text 2.5 and a factor of 400, the count
 					// is 1000 + 1000 = 2000. Channel 0 takes the back position and channel 1 the
 					// front.
-					this.mMac.Set_SG_StartPosition(0, 0, this.nSGTriggerBaseValue + (int)(fBackPos * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition((int)SG.Scan1, 0, this.nSGTriggerBaseValue + (int)(fBackPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
-					this.mMac.Set_SG_StartPosition(0, 1, this.nSGTriggerBaseValue + (int)(fFrontPos * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition((int)SG.Scan1, 1, this.nSGTriggerBaseValue + (int)(fFrontPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
 					// Channels 2 to 31 are cleared to 0, so only the two trigger positions stay
 					// active. Each write is followed by 100 ms, making the whole button take about
 					// 3.2 s on the UI thread.
 					for (int i = 2; i < 32; i++)
 					{
-						this.mMac.Set_SG_StartPosition(0, i, 0);
+						this.mMac.Set_SG_StartPosition((int)SG.Scan1, i, 0);
 						this.mMac.WaitTime(100, false);
 					}
 					this.mMac.SendFlag(19, 2);
@@ -921,13 +924,13 @@ namespace telveLor
 					double fFrontPos = 0.0;
 					double.TryParse(this.tb_Scan2TriggerPos_Back.Text, out fBackPos);
 					double.TryParse(this.tb_Scan2TriggerPos_Front.Text, out fFrontPos);
-					this.mMac.Set_SG_StartPosition(1, 0, this.nSGTriggerBaseValue + (int)(fBackPos * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition((int)SG.Scan2, 0, this.nSGTriggerBaseValue + (int)(fBackPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
-					this.mMac.Set_SG_StartPosition(1, 1, this.nSGTriggerBaseValue + (int)(fFrontPos * this.fCountTransfer));
+					this.mMac.Set_SG_StartPosition((int)SG.Scan2, 1, this.nSGTriggerBaseValue + (int)(fFrontPos * this.fCountTransfer));
 					this.mMac.WaitTime(100, false);
 					for (int i = 2; i < 32; i++)
 					{
-						this.mMac.Set_SG_StartPosition(1, i, 0);
+						this.mMac.Set_SG_StartPosition((int)SG.Scan2, i, 0);
 						this.mMac.WaitTime(100, false);
 					}
 					this.mMac.SendFlag(19, 2);
@@ -937,15 +940,15 @@ namespace telveLor
 				{
 					if (this.rb_DataScan1SG.Checked)
 					{
-						this.mMac.Get_SG_TriggerDir(0);
+						this.mMac.Get_SG_TriggerDir((int)SG.Scan1);
 						// Lets pending UI messages run before the value is read back.
 						Application.DoEvents();
-						this.tb_ShowTriDir.Text = this.mMac.SG_DirectionValue(0).ToString();
+						this.tb_ShowTriDir.Text = this.mMac.SG_DirectionValue((int)SG.Scan1).ToString();
 						return;
 					}
-					this.mMac.Get_SG_TriggerDir(1);
+					this.mMac.Get_SG_TriggerDir((int)SG.Scan2);
 					Application.DoEvents();
-					this.tb_ShowTriDir.Text = this.mMac.SG_DirectionValue(1).ToString();
+					this.tb_ShowTriDir.Text = this.mMac.SG_DirectionValue((int)SG.Scan2).ToString();
 					return;
 				}
 				else
@@ -954,14 +957,14 @@ namespace telveLor
 					{
 						if (this.rb_DataScan1SG.Checked)
 						{
-							this.mMac.Get_SG_Resolution(0);
+							this.mMac.Get_SG_Resolution((int)SG.Scan1);
 							Application.DoEvents();
-							this.tb_ShowResolution.Text = this.mMac.SG_ResolutionValue(0).ToString();
+							this.tb_ShowResolution.Text = this.mMac.SG_ResolutionValue((int)SG.Scan1).ToString();
 							return;
 						}
-						this.mMac.Get_SG_Resolution(1);
+						this.mMac.Get_SG_Resolution((int)SG.Scan2);
 						Application.DoEvents();
-						this.tb_ShowResolution.Text = this.mMac.SG_ResolutionValue(1).ToString();
+						this.tb_ShowResolution.Text = this.mMac.SG_ResolutionValue((int)SG.Scan2).ToString();
 						return;
 					}
 					else if (button.Name == "btn_GetTriPos")
@@ -977,14 +980,14 @@ namespace telveLor
 						this.mMac.WaitTime(200, false);
 						if (this.rb_DataScan1SG.Checked)
 						{
-							this.mMac.Get_SG_StartPosition(0, selectedIndex);
+							this.mMac.Get_SG_StartPosition((int)SG.Scan1, selectedIndex);
 							Application.DoEvents();
-							this.tb_ShowTriPos.Text = this.mMac.SG_TriggerPosValue(0).ToString();
+							this.tb_ShowTriPos.Text = this.mMac.SG_TriggerPosValue((int)SG.Scan1).ToString();
 							return;
 						}
-						this.mMac.Get_SG_StartPosition(1, selectedIndex);
+						this.mMac.Get_SG_StartPosition((int)SG.Scan2, selectedIndex);
 						Application.DoEvents();
-						this.tb_ShowTriPos.Text = this.mMac.SG_TriggerPosValue(1).ToString();
+						this.tb_ShowTriPos.Text = this.mMac.SG_TriggerPosValue((int)SG.Scan2).ToString();
 						return;
 					}
 					else
@@ -997,53 +1000,53 @@ namespace telveLor
 						{
 							int counter = 100;
 							int.TryParse(this.tb_Scan1TargerCounter.Text, out counter);
-							this.mMac.Set_SG_Counter(0, counter);
+							this.mMac.Set_SG_Counter((int)SG.Scan1, counter);
 							Thread.Sleep(100);
 							counter = 100;
 							int.TryParse(this.tb_Scan2TargerCounter.Text, out counter);
-							this.mMac.Set_SG_Counter(1, counter);
+							this.mMac.Set_SG_Counter((int)SG.Scan2, counter);
 							Thread.Sleep(100);
 							if (this.rb_Scan1DirF.Checked)
 							{
-								this.mMac.Set_SG_TriggerDir(0, 0);
+								this.mMac.Set_SG_TriggerDir((int)SG.Scan1, (int)TriggerDirectrion.Forward);
 							}
 							else
 							{
-								this.mMac.Set_SG_TriggerDir(0, 1);
+								this.mMac.Set_SG_TriggerDir((int)SG.Scan1, (int)TriggerDirectrion.Backward);
 							}
 							Thread.Sleep(100);
 							if (this.rb_Scan2DirF.Checked)
 							{
-								this.mMac.Set_SG_TriggerDir(1, 0);
+								this.mMac.Set_SG_TriggerDir((int)SG.Scan2, (int)TriggerDirectrion.Forward);
 							}
 							else
 							{
-								this.mMac.Set_SG_TriggerDir(1, 1);
+								this.mMac.Set_SG_TriggerDir((int)SG.Scan2, (int)TriggerDirectrion.Backward);
 							}
 							Thread.Sleep(100);
 							int nResolution = 1;
 							int.TryParse(this.tb_Scan1TargetResolution.Text, out nResolution);
-							this.mMac.Set_SG_Resolution(0, nResolution);
+							this.mMac.Set_SG_Resolution((int)SG.Scan1, nResolution);
 							Thread.Sleep(100);
 							nResolution = 1;
 							int.TryParse(this.tb_Scan2TargetResolution.Text, out nResolution);
-							this.mMac.Set_SG_Resolution(1, nResolution);
+							this.mMac.Set_SG_Resolution((int)SG.Scan2, nResolution);
 							Thread.Sleep(100);
 							int nBackPos = 0;
 							int nFrontPos = 0;
 							int.TryParse(this.tb_Scan1TriggerPos_Back.Text, out nBackPos);
 							int.TryParse(this.tb_Scan1TriggerPos_Front.Text, out nFrontPos);
-							this.mMac.Set_SG_StartPosition(0, 0, (int)(nBackPos * this.fCountTransfer));
+							this.mMac.Set_SG_StartPosition((int)SG.Scan1, 0, (int)(nBackPos * this.fCountTransfer));
 							Thread.Sleep(100);
-							this.mMac.Set_SG_StartPosition(0, 1, (int)(nFrontPos * this.fCountTransfer));
+							this.mMac.Set_SG_StartPosition((int)SG.Scan1, 1, (int)(nFrontPos * this.fCountTransfer));
 							Thread.Sleep(100);
 							nBackPos = 0;
 							nFrontPos = 0;
 							int.TryParse(this.tb_Scan2TriggerPos_Back.Text, out nBackPos);
 							int.TryParse(this.tb_Scan2TriggerPos_Front.Text, out nFrontPos);
-							this.mMac.Set_SG_StartPosition(1, 0, (int)(nBackPos * this.fCountTransfer));
+							this.mMac.Set_SG_StartPosition((int)SG.Scan2, 0, (int)(nBackPos * this.fCountTransfer));
 							Thread.Sleep(100);
-							this.mMac.Set_SG_StartPosition(1, 1, (int)(nFrontPos * this.fCountTransfer));
+							this.mMac.Set_SG_StartPosition((int)SG.Scan2, 1, (int)(nFrontPos * this.fCountTransfer));
 							Thread.Sleep(100);
 							return;
 						}
