@@ -14,7 +14,7 @@ namespace telveLor
 		/// </summary>
 		public void PPCTriggerSingleInspectStep(int nSide)
 		{
-			int a;
+			int iStep;
 
 			if (nSide == 0)
 			{
@@ -25,8 +25,8 @@ namespace telveLor
 				}
 				// -1 means no step is running; any other value is cast to FlowStep to name the
 				// busy step in the alarm.
-				a = CheckAllStepDone();
-				if (a == -1)
+				iStep = CheckAllStepDone();
+				if (iStep == -1)
 				{
 					// Check boxes are set through Invoke when called off the UI thread; the lock
 					// keeps the two boxes and bSingle changing together for other users of
@@ -54,7 +54,7 @@ namespace telveLor
 				}
 				else
 				{
-					mMac.ShowAlarm(((FlowStep)a).ToString() + mMac.GetString("StepIsRunning"), CPC.MESSAGETYPE.Warning, true, false);
+					mMac.ShowAlarm(((FlowStep)iStep).ToString() + mMac.GetString("StepIsRunning"), CPC.MESSAGETYPE.Warning, true, false);
 					return;
 				}
 			}
@@ -65,8 +65,8 @@ namespace telveLor
 					mMac.ShowAlarm(mMac.GetString("AutoRunningCanNotSingleStep"), CPC.MESSAGETYPE.Warning, true, false);
 					return;
 				}
-				a = CheckAllStepDone();
-				if (a == -1)
+				iStep = CheckAllStepDone();
+				if (iStep == -1)
 				{
 					lock (Lock_ManualStart)
 					{
@@ -91,7 +91,7 @@ namespace telveLor
 				}
 				else
 				{
-					mMac.ShowAlarm(((FlowStep)a).ToString() + mMac.GetString("StepIsRunning"), CPC.MESSAGETYPE.Warning, true, false);
+					mMac.ShowAlarm(((FlowStep)iStep).ToString() + mMac.GetString("StepIsRunning"), CPC.MESSAGETYPE.Warning, true, false);
 				}
 			}
 		}

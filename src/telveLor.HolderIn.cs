@@ -22,7 +22,7 @@ namespace telveLor
             bool bTrayOK = false, bHasBuffer = false;
             // iNext is read before any step runs, so the stop requests below go to the entry iNext
             // names in mAutoRun rather than to mAuto itself.
-            int iHStep = mAuto.iNext;
+            int nNext = mAuto.iNext;
             if (mAuto.iStep == 0) //初始化
             {
                 if (bAutoRun)
@@ -163,7 +163,7 @@ namespace telveLor
                     // still raised and the tray still waiting.
                     bUIInspectStop = true;
                     mAuto.bStop = true;
-                    mAutoRun[iHStep].bSetStop = true;
+                    mAutoRun[nNext].bSetStop = true;
                 }
             }
             else if (mAuto.iStep == 80) //進料Holder下降
@@ -208,7 +208,7 @@ namespace telveLor
                             if (mMac.GetUIInt("NoTrayRunTimes") <= nNoTrayRunCount)
                             {
                                 mAuto.bStop = true;
-                                mAutoRun[iHStep].bSetStop = true;
+                                mAutoRun[nNext].bSetStop = true;
                             }
                         }
                         else
@@ -260,7 +260,7 @@ namespace telveLor
                     // to load a tray; in both cases the holder is lowered first.
                     if (!mMac.GetUIBool("NoThingsAskUserPut"))
                     {
-                        mAutoRun[iHStep].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                     }
                     mAuto.iStep = 1001;
                 }
@@ -312,7 +312,7 @@ namespace telveLor
                     else
                     {
                         mAuto.bStop = true;
-                        mAutoRun[iHStep].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace telveLor
                     else
                     {
                         mAuto.bStop = true;
-                        mAutoRun[iHStep].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                     }
                 }
             }

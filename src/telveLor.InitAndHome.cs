@@ -408,26 +408,26 @@ namespace telveLor
 
                 if ((Environment.TickCount - tt0) > 100000)
                 {
-                    string ss = "";
+                    string sMsg = "";
                     if (mMac.GetInIO("InBufferBaffle_On") == true)
                     {
-                        ss += "DI37(進料平台擋板伸出磁簧開關)未Off, ";
+                        sMsg += "DI37(進料平台擋板伸出磁簧開關)未Off, ";
                     }
                     if (mMac.GetInIO("InBufferBaffle_Off") == false)
                     {
-                        ss += "DI38(進料平台擋板收回磁簧開關)未On, ";
+                        sMsg += "DI38(進料平台擋板收回磁簧開關)未On, ";
                     }
 
                     if (mMac.GetOutIO("InBufferBaffle_On") == true)
                     {
-                        ss += "DO16(進料平台檔板前後電磁閥)未Off, ";
+                        sMsg += "DO16(進料平台檔板前後電磁閥)未Off, ";
                     }
                     if (mMac.GetInIO("OutHolder-Cylinder_Off") == false)
                     {
-                        ss += "DI80(OK 移載台_出料位磁簧開關)未On, ";
+                        sMsg += "DI80(OK 移載台_出料位磁簧開關)未On, ";
                     }
 
-                    mMac.ShowAlarm(ss + "請檢察。", MESSAGETYPE.WARNING);
+                    mMac.ShowAlarm(sMsg + "請檢察。", MESSAGETYPE.WARNING);
                     mMac.bEMGStatue = true;
                     return false;
                 }
@@ -554,26 +554,26 @@ namespace telveLor
                     return false;
                 }
 
-                string[] ss = new string[2];//Axis1 , Axis2
-                string[] s = new string[2]; //Axis1 , Axis2
+                string[] sAxisName = new string[2];//Axis1 , Axis2
+                string[] sSensorName = new string[2]; //Axis1 , Axis2
                 // If a tray is held at the Get position, the other Z axis is first moved to its
                 // Return sensor. Only then is the Get-side axis moved up to Inspection, so the two
                 // nozzles never pass each other while one of them carries a tray.
                 if (bBackPP_Z1_GetPosSensor == true)
                 {
                     //料片在後排PP Z1(GET)，使用後排PP Z2先到料片與取料可位
-                    ss[0] = "BackPP_Z2";
-                    ss[1] = "BackPP_Z1";
-                    s[0] = "BackPP-Z2-ReturnPosSensor";
-                    s[1] = "BackPP-Z1-InspPosSensor";
+                    sAxisName[0] = "BackPP_Z2";
+                    sAxisName[1] = "BackPP_Z1";
+                    sSensorName[0] = "BackPP-Z2-ReturnPosSensor";
+                    sSensorName[1] = "BackPP-Z1-InspPosSensor";
                 }
                 else if (bBackPP_Z2_GetPosSensor == true)
                 {
                     //料片在後排PP Z2(GET)，使用後排PP Z1先到料片與取料可位
-                    ss[0] = "BackPP_Z1";
-                    ss[1] = "BackPP_Z2";
-                    s[0] = "BackPP-Z1-ReturnPosSensor";
-                    s[1] = "BackPP-Z2-InspPosSensor";
+                    sAxisName[0] = "BackPP_Z1";
+                    sAxisName[1] = "BackPP_Z2";
+                    sSensorName[0] = "BackPP-Z1-ReturnPosSensor";
+                    sSensorName[1] = "BackPP-Z2-InspPosSensor";
                 }
 
 
@@ -592,7 +592,7 @@ namespace telveLor
                         {
                             // On suspend only the axis currently being driven is stopped before
                             // homing is abandoned.
-                            mMac.AxisStop(ss[0]);
+                            mMac.AxisStop(sAxisName[0]);
                             return false;
                         }
 
@@ -600,9 +600,9 @@ namespace telveLor
                         // taken as arrival at the sensor. A false result only raises an alarm and
                         // the loop keeps polling. The only ways out are reaching step 10 or a
                         // suspend.
-                        if (mMac.SubAutoPosIOMotion(ref rd, ss[0], s[0], -1000, true, 10) == false)
+                        if (mMac.SubAutoPosIOMotion(ref rd, sAxisName[0], sSensorName[0], -1000, true, 10) == false)
                         {
-                            mMac.ShowAlarm(ss[0] + " to " + ss[0] + " Error", MESSAGETYPE.WARNING);
+                            mMac.ShowAlarm(sAxisName[0] + " to " + sAxisName[0] + " Error", MESSAGETYPE.WARNING);
                         }
 
                         if (rd.iStep == 10)
@@ -623,13 +623,13 @@ namespace telveLor
                         }
                         if (bSuspend == true)
                         {
-                            mMac.AxisStop(ss[1]);
+                            mMac.AxisStop(sAxisName[1]);
                             return false;
                         }
 
-                        if (mMac.SubAutoPosIOMotion(ref rd, ss[1], s[1], -1000, true, 10) == false)
+                        if (mMac.SubAutoPosIOMotion(ref rd, sAxisName[1], sSensorName[1], -1000, true, 10) == false)
                         {
-                            mMac.ShowAlarm(ss[1] + " to " + ss[1] + " Error", MESSAGETYPE.WARNING);
+                            mMac.ShowAlarm(sAxisName[1] + " to " + sAxisName[1] + " Error", MESSAGETYPE.WARNING);
                         }
 
                         if (rd.iStep == 10)
@@ -645,25 +645,25 @@ namespace telveLor
                 // front-side moves when no front Z is at Get.
                 for (int i = 0; i < 2; i++)
                 {
-                    ss[i] = "";
-                    s[i] = "";
+                    sAxisName[i] = "";
+                    sSensorName[i] = "";
                 }
 
                 if (bFrontPP_Z1_GetPosSensor == true)
                 {
                     //料片在前排PP Z1(GET)，使用前排PP Z2先到料片與取料可位
-                    ss[0] = "FrontPP_Z2";
-                    ss[1] = "FrontPP_Z1";
-                    s[0] = "FrontPP-Z2-ReturnPosSensor";
-                    s[1] = "FrontPP-Z1-InspPosSensor";
+                    sAxisName[0] = "FrontPP_Z2";
+                    sAxisName[1] = "FrontPP_Z1";
+                    sSensorName[0] = "FrontPP-Z2-ReturnPosSensor";
+                    sSensorName[1] = "FrontPP-Z1-InspPosSensor";
                 }
                 else if (bFrontPP_Z2_GetPosSensor == true)
                 {
                     //料片在前排PP Z2(GET)，使用前排PP Z1先到料片與取料可位
-                    ss[0] = "FrontPP_Z1";
-                    ss[1] = "FrontPP_Z2";
-                    s[0] = "FrontPP-Z1-ReturnPosSensor";
-                    s[1] = "FrontPP-Z2-InspPosSensor";
+                    sAxisName[0] = "FrontPP_Z1";
+                    sAxisName[1] = "FrontPP_Z2";
+                    sSensorName[0] = "FrontPP-Z1-ReturnPosSensor";
+                    sSensorName[1] = "FrontPP-Z2-InspPosSensor";
                 }
 
 
@@ -680,14 +680,14 @@ namespace telveLor
                         }
                         if (bSuspend == true)
                         {
-                            mMac.AxisStop(ss[0]);
+                            mMac.AxisStop(sAxisName[0]);
                             return false;
                         }
 
                         // The front side is driven with +1000 where the back side uses -1000.
-                        if (mMac.SubAutoPosIOMotion(ref rd, ss[0], s[0], 1000, true, 10) == false)
+                        if (mMac.SubAutoPosIOMotion(ref rd, sAxisName[0], sSensorName[0], 1000, true, 10) == false)
                         {
-                            mMac.ShowAlarm(ss[0] + " to " + ss[0] + " Error", MESSAGETYPE.WARNING);
+                            mMac.ShowAlarm(sAxisName[0] + " to " + sAxisName[0] + " Error", MESSAGETYPE.WARNING);
                         }
 
                         if (rd.iStep == 10)
@@ -708,13 +708,13 @@ namespace telveLor
                         }
                         if (bSuspend == true)
                         {
-                            mMac.AxisStop(ss[1]);
+                            mMac.AxisStop(sAxisName[1]);
                             return false;
                         }
 
-                        if (mMac.SubAutoPosIOMotion(ref rd, ss[1], s[1], 1000, true, 10) == false)
+                        if (mMac.SubAutoPosIOMotion(ref rd, sAxisName[1], sSensorName[1], 1000, true, 10) == false)
                         {
-                            mMac.ShowAlarm(ss[1] + " to " + ss[1] + " Error", MESSAGETYPE.WARNING);
+                            mMac.ShowAlarm(sAxisName[1] + " to " + sAxisName[1] + " Error", MESSAGETYPE.WARNING);
                         }
 
                         if (rd.iStep == 10)
@@ -801,39 +801,39 @@ namespace telveLor
             // stHomeItem2. If the targets change, change these sensors with them.
             if (bOrderChanged == true)
             {
-                List<string> ssl1 = new List<string>();
-                ssl1.Add("FrontPP-Z1-ReturnPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("FrontPP_Z1", ssl1);
+                List<string> sFrontZ1SensorList = new List<string>();
+                sFrontZ1SensorList.Add("FrontPP-Z1-ReturnPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("FrontPP_Z1", sFrontZ1SensorList);
 
-                List<string> ssl2 = new List<string>();
-                ssl2.Add("FrontPP-Z2-InspPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("FrontPP_Z2", ssl2); 
+                List<string> sFrontZ2SensorList = new List<string>();
+                sFrontZ2SensorList.Add("FrontPP-Z2-InspPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("FrontPP_Z2", sFrontZ2SensorList); 
 
-                List<string> ssl3 = new List<string>();
-                ssl3.Add("BackPP-Z1-ReturnPosSensor");//避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("BackPP_Z1", ssl3);
+                List<string> sBackZ1SensorList = new List<string>();
+                sBackZ1SensorList.Add("BackPP-Z1-ReturnPosSensor");//避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("BackPP_Z1", sBackZ1SensorList);
 
-                List<string> ssl4 = new List<string>();
-                ssl4.Add("BackPP-Z2-InspPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("BackPP_Z2", ssl4);
+                List<string> sBackZ2SensorList = new List<string>();
+                sBackZ2SensorList.Add("BackPP-Z2-InspPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("BackPP_Z2", sBackZ2SensorList);
             }
             else
             {
-                List<string> ssl1 = new List<string>();
-                ssl1.Add("FrontPP-Z1-InspPosSensor");//避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("FrontPP_Z1", ssl1);
+                List<string> sFrontZ1SensorList = new List<string>();
+                sFrontZ1SensorList.Add("FrontPP-Z1-InspPosSensor");//避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("FrontPP_Z1", sFrontZ1SensorList);
 
-                List<string> ssl2 = new List<string>();
-                ssl2.Add("FrontPP-Z2-ReturnPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("FrontPP_Z2", ssl2);
+                List<string> sFrontZ2SensorList = new List<string>();
+                sFrontZ2SensorList.Add("FrontPP-Z2-ReturnPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("FrontPP_Z2", sFrontZ2SensorList);
 
-                List<string> ssl3 = new List<string>();
-                ssl3.Add("BackPP-Z1-InspPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("BackPP_Z1", ssl3);
+                List<string> sBackZ1SensorList = new List<string>();
+                sBackZ1SensorList.Add("BackPP-Z1-InspPosSensor"); //避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("BackPP_Z1", sBackZ1SensorList);
 
-                List<string> ssl4 = new List<string>();
-                ssl4.Add("BackPP-Z2-ReturnPosSensor");//避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
-                mMac.SetHomeCheck("BackPP_Z2", ssl4);
+                List<string> sBackZ2SensorList = new List<string>();
+                sBackZ2SensorList.Add("BackPP-Z2-ReturnPosSensor");//避免Z1取料時把料另外兩吸嘴吸取盤給撞掉
+                mMac.SetHomeCheck("BackPP_Z2", sBackZ2SensorList);
             }
             #endregion
 
@@ -846,10 +846,10 @@ namespace telveLor
         /// </summary>
         public void HomeDone()
         {            
-            double bDownSetPoint = 450;
-            double bValue = mMac.GetMotionCoordiance("InHolderX");
+            double fDownSetPoint = 450;
+            double fInHolderX = mMac.GetMotionCoordiance("InHolderX");
 
-            if (bValue > bDownSetPoint)
+            if (fInHolderX > fDownSetPoint)
             {
                 mMac.SetIOStatus("InBufferBaffle_On", true, false);
             }
@@ -864,8 +864,8 @@ namespace telveLor
         /// </summary>
         private void labelIO_Click(object sender, System.EventArgs e)
         {
-            string ss = ((Label)sender).AccessibleDescription;
-            if (IOActionSafetyCheck(ss))
+            string sIOName = ((Label)sender).AccessibleDescription;
+            if (IOActionSafetyCheck(sIOName))
             {
                 mMac.labelIO_Click(sender, e);
             }
@@ -877,8 +877,8 @@ namespace telveLor
         /// </summary>
         private void button_Click(object sender, System.EventArgs e)
         {
-            string ss = ((Button)sender).AccessibleDescription;
-            if (AxisMoveSafetyCheck(ss))
+            string sPosName = ((Button)sender).AccessibleDescription;
+            if (AxisMoveSafetyCheck(sPosName))
             {
                 mMac.button_Click(sender, e);
             }

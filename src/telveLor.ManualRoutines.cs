@@ -63,7 +63,7 @@ namespace telveLor
             bool bLeft = status2.ORG;       //Return
             // Scan_2 at its positive limit allows BackPP_Z2_PutPos. It also counts as a parked end
             // for the PP moves.
-            bool bFPPZ2GetPos = status2.ELP;             //Get
+            bool bBPPZ2PutPos = status2.ELP;             //Get
 
             // The raw scan coordinates are read so that scans away from their end switches can
             // still pass on distance alone.
@@ -97,7 +97,7 @@ namespace telveLor
                 // The pairs cross on purpose. Scan_1 at origin must go with Scan_2 at its limit,
                 // or Scan_2 at origin with Scan_1 at its limit. Scans more than 800 apart pass in
                 // any state.
-                if ((bRight && bFPPZ2GetPos) || (bLeft && bBPPZ1PutPos) || Math.Abs(dScan_1 - dScan_2) > dScanDistance)
+                if ((bRight && bBPPZ2PutPos) || (bLeft && bBPPZ1PutPos) || Math.Abs(dScan_1 - dScan_2) > dScanDistance)
                 {
                     // Only the front return positions also depend on the middle conveyor being
                     // empty.
@@ -134,7 +134,7 @@ namespace telveLor
             //Scan可以在PP取放料位時動作。
             if ((sName == "BackPP_Z1_GetPos" || sName == "BackPP_Z1_PutPos" || sName == "BackPP_Z2_GetPos" || sName == "BackPP_Z2_PutPos") &&
                 (bRight && sName == "BackPP_Z1_GetPos" || bBPPZ1PutPos && sName == "BackPP_Z1_PutPos" ||
-                bLeft && sName == "BackPP_Z2_GetPos" || bFPPZ2GetPos && sName == "BackPP_Z2_PutPos"))
+                bLeft && sName == "BackPP_Z2_GetPos" || bBPPZ2PutPos && sName == "BackPP_Z2_PutPos"))
             {
                 // A back PP pick or place is allowed only when its own scan flag matches that
                 // exact position name.
@@ -211,8 +211,8 @@ namespace telveLor
                 //手臂X軸不能離原點(0.45m)太近，會使靠位檔板伸出時發生撞擊。
                 const double dInBufferMinX = 450;  //將手臂移至X軸距離軸起點0.45m以上才可以進行靠位板伸出檢測
                 // InHolderX is in mm. For example, 449.9 is refused and 450 is allowed.
-                double d = mMac.GetMotionCoordiance("InHolderX");
-                if (d < dInBufferMinX)
+                double dInHolderX = mMac.GetMotionCoordiance("InHolderX");
+                if (dInHolderX < dInBufferMinX)
                 {
                     mMac.ShowAlarm("進料Holder太靠近原點，汽缸伸出有撞擊風險。", MESSAGETYPE.CriticalMsg);
                     return false;

@@ -23,11 +23,11 @@ namespace telveLor
                 return -4;
             }
 
-			// i is the index of the next flow in mAutoRun; a stop request here is passed on to
+			// nNext is the index of the next flow in mAutoRun; a stop request here is passed on to
 			// that flow so the downstream stage halts too.
-			int i;
+			int nNext;
 			//Init
-			i = mAuto.iNext;
+			nNext = mAuto.iNext;
 
 			switch (mAuto.iStep)
 			{
@@ -91,7 +91,7 @@ namespace telveLor
 					else if (mAuto.bSetStop)
                     {
                         mAuto.bStop = true;
-                        mAutoRun[i].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                     }
 					break;
 				case 40:
@@ -235,7 +235,7 @@ namespace telveLor
                 return -4;
             }
 			//Init
-            int i = mAuto.iNext;
+            int nNext = mAuto.iNext;
 
 			switch (mAuto.iStep)
 			{
@@ -317,7 +317,7 @@ namespace telveLor
                         else if (mAuto.bSetStop)
                         {
                             mAuto.bStop = true;
-                            mAutoRun[i].bSetStop = true;
+                            mAutoRun[nNext].bSetStop = true;
                         }
                     }
                     else
@@ -342,7 +342,7 @@ namespace telveLor
                             else if (mAuto.bSetStop)
                             {
                                 mAuto.bStop = true;
-                                mAutoRun[i].bSetStop = true;
+                                mAutoRun[nNext].bSetStop = true;
                             }
                         }
                         else if (!mMac.GetUIBool("SingleTrayIn"))
@@ -358,7 +358,7 @@ namespace telveLor
                             else if (mAuto.bSetStop)
                             {
                                 mAuto.bStop = true;
-                                mAutoRun[i].bSetStop = true;
+                                mAutoRun[nNext].bSetStop = true;
                             }
 						}
 					}
@@ -366,7 +366,7 @@ namespace telveLor
                     else if (mAuto.bSetStop)
                     {
                         mAuto.bStop = true;
-                        mAutoRun[i].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                     }
                     // This second check runs in the same pass as the one above. Without a tray,
                     // the pieces are moved by station data alone and nOutSystemCount is raised
@@ -385,7 +385,7 @@ namespace telveLor
                             else if (mAuto.bSetStop)
                             {
                                 mAuto.bStop = true;
-                                mAutoRun[i].bSetStop = true;
+                                mAutoRun[nNext].bSetStop = true;
                             }
                         }
                         else if (!mMac.GetUIBool("SingleTrayIn"))
@@ -401,14 +401,14 @@ namespace telveLor
                             else if (mAuto.bSetStop)
                             {
                                 mAuto.bStop = true;
-                                mAutoRun[i].bSetStop = true;
+                                mAutoRun[nNext].bSetStop = true;
                             }
                         }
                     }
                     else if (!bHasTray && mAuto.bSetStop)
                     {
                         mAuto.bStop = true;
-                        mAutoRun[i].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                     }
 					break;
 				case 80:
@@ -706,12 +706,12 @@ namespace telveLor
                     {
                         // The delay is clamped to at least 500 ms; for example a setting of 200
                         // becomes 500. The return value of this wait is not checked.
-                        int i1 = mMac.GetUIInt("RotationDelayWorkTime");
-                        if (i1 < 500)
+                        int nDelayTime = mMac.GetUIInt("RotationDelayWorkTime");
+                        if (nDelayTime < 500)
                         {
-                            i1 = 500;
+                            nDelayTime = 500;
                         }
-                        mMac.SubAutoWait(ref mAuto, i1, 5, false);
+                        mMac.SubAutoWait(ref mAuto, nDelayTime, 5, false);
                     }
                     else
                     {
@@ -726,12 +726,12 @@ namespace telveLor
                     break;
                 case 310:
                     {
-                        int i1 = mMac.GetUIInt("RotationDelayTime");
-                        if (i1 < 500)
+                        int nDelayTime = mMac.GetUIInt("RotationDelayTime");
+                        if (nDelayTime < 500)
                         {
-                            i1 = 500;
+                            nDelayTime = 500;
                         }
-                        if (!mMac.SubAutoWait(ref mAuto, i1, 10, false))
+                        if (!mMac.SubAutoWait(ref mAuto, nDelayTime, 10, false))
                         {
                             return mAuto.iError;
                         }
@@ -782,12 +782,12 @@ namespace telveLor
 					break;
                 case 400:
                     {
-                        int i1 = mMac.GetUIInt("RotationDelayWorkTime");
-                        if (i1 < 500)
+                        int nDelayTime = mMac.GetUIInt("RotationDelayWorkTime");
+                        if (nDelayTime < 500)
                         {
-                            i1 = 500;
+                            nDelayTime = 500;
                         }
-                        mMac.SubAutoWait(ref mAuto, i1, 5, false);
+                        mMac.SubAutoWait(ref mAuto, nDelayTime, 5, false);
                     }
                     break;
                 case 405:
@@ -830,12 +830,12 @@ namespace telveLor
                     break;
                 case 410:
                     {
-                        int i1 = mMac.GetUIInt("RotationDelayTime");
-                        if (i1 < 500)
+                        int nDelayTime = mMac.GetUIInt("RotationDelayTime");
+                        if (nDelayTime < 500)
                         {
-                            i1 = 500;
+                            nDelayTime = 500;
                         }
-                        if (!mMac.SubAutoWait(ref mAuto, i1, 10, false))
+                        if (!mMac.SubAutoWait(ref mAuto, nDelayTime, 10, false))
                         {
                             return mAuto.iError;
                         }

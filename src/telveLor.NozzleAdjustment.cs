@@ -74,15 +74,15 @@ namespace telveLor
 			// Position tolerance for the Z axes: an axis counts as in place only when its sensor
 			// is on and its coordinate is less than 2 from the taught position, e.g. 48.5 against
 			// 50 passes, 52 does not.
-			double absPos = 2;
-			bool bBackPP_Z1_InspPos = (mMac.GetInIO("BackPP-Z1-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < absPos));
-			bool bBackPP_Z1_ReturnPos = (mMac.GetInIO("BackPP-Z1-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_ReturnPos")) < absPos));
-			bool bFrontPP_Z1_InspPos = (mMac.GetInIO("FrontPP-Z1-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < absPos));
-			bool bFrontPP_Z1_ReturnPos = (mMac.GetInIO("FrontPP-Z1-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_ReturnPos")) < absPos));
-			bool bBackPP_Z2_InspPos = (mMac.GetInIO("BackPP-Z2-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_InspPos")) < absPos));
-			bool bBackPP_Z2_ReturnPos = (mMac.GetInIO("BackPP-Z2-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < absPos));
-			bool bFrontPP_Z2_InspPos = (mMac.GetInIO("FrontPP-Z2-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_InspPos")) < absPos));
-			bool bFrontPP_Z2_ReturnPos = (mMac.GetInIO("FrontPP-Z2-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < absPos));
+			double dSafetyPos = 2;
+			bool bBackPP_Z1_InspPos = (mMac.GetInIO("BackPP-Z1-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < dSafetyPos));
+			bool bBackPP_Z1_ReturnPos = (mMac.GetInIO("BackPP-Z1-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_ReturnPos")) < dSafetyPos));
+			bool bFrontPP_Z1_InspPos = (mMac.GetInIO("FrontPP-Z1-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < dSafetyPos));
+			bool bFrontPP_Z1_ReturnPos = (mMac.GetInIO("FrontPP-Z1-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_ReturnPos")) < dSafetyPos));
+			bool bBackPP_Z2_InspPos = (mMac.GetInIO("BackPP-Z2-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_InspPos")) < dSafetyPos));
+			bool bBackPP_Z2_ReturnPos = (mMac.GetInIO("BackPP-Z2-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < dSafetyPos));
+			bool bFrontPP_Z2_InspPos = (mMac.GetInIO("FrontPP-Z2-InspPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_InspPos")) < dSafetyPos));
+			bool bFrontPP_Z2_ReturnPos = (mMac.GetInIO("FrontPP-Z2-ReturnPosSensor") && (Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < dSafetyPos));
 			
 			//檢查PP吸嘴位置是否正確
 			bool bPPPosR1 = (bBackPP_Z1_InspPos && bBackPP_Z2_ReturnPos);
@@ -192,7 +192,7 @@ namespace telveLor
 					bEnterSequence = mMac.bEnterSequence;
 				}
 
-				bool bNeedIndex = cb_NeedProcess.Checked;
+				bool bNeedProcess = cb_NeedProcess.Checked;
 						
 				//執行單步測試和自動運行按鈕不能同步生效，所以加了以下判斷
 				//否則調試起來比較麻煩，可以不依賴此判斷
@@ -205,7 +205,7 @@ namespace telveLor
 					//每次進來之前運行一次流程函數，函數通過step判斷當前步驟進行到哪一步
 					if (bEnterSequence)
 					{
-						result = AutoNozzleAdjustmentFlow(ref ANA, bNeedIndex);
+						result = AutoNozzleAdjustmentFlow(ref ANA, bNeedProcess);
 						
 						//顯示警報
 						mMac.ShowAlarmbyError(result, ANA.iErrorType);

@@ -24,7 +24,7 @@ namespace telveLor
             //---
 
             //parameters...
-            bool bDOStatus = false, bValue = false;
+            bool bCylinderOff = false, bValue = false;
             // The index of the next flow is captured here because step 1000 passes the stop
             // request on to mAutoRun[nNext].
             int nNext = mAuto.iNext;
@@ -68,8 +68,8 @@ namespace telveLor
                 case 20:
                     // The holder only lifts with the cylinder at Off. Otherwise step 30 drives it
                     // to Off, and step 40 loops back here to confirm.
-                    bDOStatus = mMac.GetInIO("OutHolder-Cylinder_Off");
-                    if (bDOStatus)
+                    bCylinderOff = mMac.GetInIO("OutHolder-Cylinder_Off");
+                    if (bCylinderOff)
                     {
                         mAuto.iStep = 50;
                     }
@@ -204,14 +204,14 @@ namespace telveLor
                     // A tray on the output buffer is unloaded first (1010). A tray left only on
                     // the holder is fed into the empty buffer (1500). When neither holds a tray,
                     // the flow stops or ends.
-                    bool bHasTray1 = mMac.GetInIO("OutBuffer-HasTray-1") || mMac.GetInIO("OutBuffer-HasTray-2");
-                    bool bHasTray2 = mMac.GetInIO("OutHolder-HasTray-1") || mMac.GetInIO("OutHolder-HasTray-2");
+                    bool bOutBufferHaveTray = mMac.GetInIO("OutBuffer-HasTray-1") || mMac.GetInIO("OutBuffer-HasTray-2");
+                    bool bOutHolderHaveTray = mMac.GetInIO("OutHolder-HasTray-1") || mMac.GetInIO("OutHolder-HasTray-2");
 
-                    if( bHasTray1 )
+                    if( bOutBufferHaveTray )
                     {
                         mAuto.iStep = 1010;
                     }
-                    else if (bHasTray2 && !bHasTray1)
+                    else if (bOutHolderHaveTray && !bOutBufferHaveTray)
                     {
                         //在取料位置而且Buffer沒有放置滿料
                         mAuto.iStep = 1500;
@@ -242,8 +242,8 @@ namespace telveLor
                     
                     break;
                 case 1010:
-                    bDOStatus = mMac.GetInIO("OutHolder-Cylinder_Off");
-                    if (bDOStatus)
+                    bCylinderOff = mMac.GetInIO("OutHolder-Cylinder_Off");
+                    if (bCylinderOff)
                     {
                         // Asks the other side to take the full tray from the buffer. Step 1020
                         // waits for the answer flag and then clears it with value 2, before 1000
@@ -272,8 +272,8 @@ namespace telveLor
                     break;
                 //========================================
                 case 1500:
-                    bDOStatus = mMac.GetInIO("OutHolder-Cylinder_Off");
-                    if (bDOStatus)
+                    bCylinderOff = mMac.GetInIO("OutHolder-Cylinder_Off");
+                    if (bCylinderOff)
                     {
                         mAuto.iStep = 1510;
                     }
@@ -838,12 +838,12 @@ namespace telveLor
                     mMac.SubAutoWait(ref MCF, 100);
                     break;
                 case 1090:
-                    bool bAutoNozzleAdjustmentDone = false;
+                    bool bAutoNozzleAdjustmentRunning = false;
                     lock (Lock_AutoNozzleAdjustment)
                     {
-                        bAutoNozzleAdjustmentDone = bAutoNozzleAdjustmentStart;
+                        bAutoNozzleAdjustmentRunning = bAutoNozzleAdjustmentStart;
                     }
-                    if (bAutoNozzleAdjustmentDone)
+                    if (bAutoNozzleAdjustmentRunning)
                     {
                         break;
                     }
@@ -1165,8 +1165,8 @@ namespace telveLor
             // through Invoke whenever the caller is not the UI thread.
             if (InHolderX_BaseCenter.InvokeRequired)
             {
-                SafeChangeMechanismValueDelegate SCMVPd = new SafeChangeMechanismValueDelegate(SafeChangeMechanismValue);
-                InHolderX_BaseCenter.Invoke(SCMVPd, new object[] { InHolderX_BaseCenter, fInHolderXPos });
+                SafeChangeMechanismValueDelegate d = new SafeChangeMechanismValueDelegate(SafeChangeMechanismValue);
+                InHolderX_BaseCenter.Invoke(d, new object[] { InHolderX_BaseCenter, fInHolderXPos });
             }
             else
             {
@@ -1180,8 +1180,8 @@ namespace telveLor
             // UI thread.
             if (GapAxis_Pos.InvokeRequired)
             {
-                SafeChangeMechanismValueDelegate SCMVPd = new SafeChangeMechanismValueDelegate(SafeChangeMechanismValue);
-                GapAxis_Pos.Invoke(SCMVPd, new object[] { GapAxis_Pos, fGapAxisPos });
+                SafeChangeMechanismValueDelegate d = new SafeChangeMechanismValueDelegate(SafeChangeMechanismValue);
+                GapAxis_Pos.Invoke(d, new object[] { GapAxis_Pos, fGapAxisPos });
             }
             else
             {

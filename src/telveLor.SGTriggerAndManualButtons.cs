@@ -54,42 +54,42 @@ namespace telveLor
             mMac.WaitTime(100);
 
             //設定SG Trigger State
-            int fPos = 0;
+            int nPos = 0;
             int nPosValue = 0;
 
             // bANA only changes the back trigger, choosing the nozzle-adjust trigger value. The
             // front trigger reads the same mechanism value in both modes.
             if (bANA)
-                fPos = (int)mMac.GetMechanism("Scan1CCD_ANABackTrigger");
+                nPos = (int)mMac.GetMechanism("Scan1CCD_ANABackTrigger");
             else
-                fPos = (int)mMac.GetMechanism("Scan1CCD_BackTrigger");
+                nPos = (int)mMac.GetMechanism("Scan1CCD_BackTrigger");
             // The mechanism value is cast to int before scaling, so any fraction is dropped first.
             // Example: base 1000, position 12.7, fCountTransfer 100 gives 1000 + 1200 = 2200.
-            nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
+            nPosValue = nSGTriggerBaseValue + ((int)(nPos * fCountTransfer));
             // Arguments are counter index, then trigger slot. Slot 0 is the back trigger and slot
             // 1 the front, on counter 0 (Scan1).
             mMac.Set_SG_StartPosition((int)SG.Scan1, 0, nPosValue);
 
             mMac.WaitTime(100);
 
-            fPos = (int)mMac.GetMechanism("Scan1CCD_FrontTrigger");
-            nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
+            nPos = (int)mMac.GetMechanism("Scan1CCD_FrontTrigger");
+            nPosValue = nSGTriggerBaseValue + ((int)(nPos * fCountTransfer));
             mMac.Set_SG_StartPosition((int)SG.Scan1, 1, nPosValue);
 
             mMac.WaitTime(100);
 
             if (bANA)
-                fPos = (int)mMac.GetMechanism("Scan2CCD_ANABackTrigger");
+                nPos = (int)mMac.GetMechanism("Scan2CCD_ANABackTrigger");
             else
-                fPos = (int)mMac.GetMechanism("Scan2CCD_BackTrigger");
-            nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
+                nPos = (int)mMac.GetMechanism("Scan2CCD_BackTrigger");
+            nPosValue = nSGTriggerBaseValue + ((int)(nPos * fCountTransfer));
             // Counter 1 is Scan2, with the same slot layout as Scan1.
             mMac.Set_SG_StartPosition((int)SG.Scan2, 0, nPosValue);
 
             mMac.WaitTime(100);
 
-            fPos = (int)mMac.GetMechanism("Scan2CCD_FrontTrigger");
-            nPosValue = nSGTriggerBaseValue + ((int)(fPos * fCountTransfer));
+            nPos = (int)mMac.GetMechanism("Scan2CCD_FrontTrigger");
+            nPosValue = nSGTriggerBaseValue + ((int)(nPos * fCountTransfer));
             mMac.Set_SG_StartPosition((int)SG.Scan2, 1, nPosValue);
 
             mMac.WaitTime(100);

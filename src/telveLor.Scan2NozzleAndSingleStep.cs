@@ -25,7 +25,7 @@ namespace telveLor
         {
             // This is the tolerance in axis units between the live coordinate and the taught
             // position when checking positions in step 20.
-            double dJobAxis = 2.000;
+            double dSafetyPos = 2.000;
 
             bool bScan1ORG = false;
             bool bScan1ELP = false;
@@ -57,14 +57,14 @@ namespace telveLor
                     mAuto.iStep = 5000;
                     break;
                 case 20:
-                    // Every Z head must show its sensor and also be within dJobAxis (2.000) of its
+                    // Every Z head must show its sensor and also be within dSafetyPos (2.000) of its
                     // taught position. Example: a reading of 101.5 against a taught 100.0 passes,
                     // and 102.5 fails. This is the interlock that must hold before the scan axes
                     // swap places.
-                    if (mMac.GetInIO("BackPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < dJobAxis &&
-                       mMac.GetInIO("FrontPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < dJobAxis &&
-                       mMac.GetInIO("BackPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < dJobAxis &&
-                       mMac.GetInIO("FrontPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < dJobAxis)
+                    if (mMac.GetInIO("BackPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < dSafetyPos &&
+                       mMac.GetInIO("FrontPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < dSafetyPos &&
+                       mMac.GetInIO("BackPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < dSafetyPos &&
+                       mMac.GetInIO("FrontPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < dSafetyPos)
                     {
                         mAuto.iStep = 30;
                     }
@@ -466,24 +466,24 @@ namespace telveLor
         /// </summary>
         private int CheckAllStepDone()
         {
-            int isRun = -1;
+            int iStep = -1;
 
             for (int i = 0; i < mStepCount; i++)
             {
-                bool bVal = false;
+                bool bSingle = false;
                 lock (Lock_ManualStart)
                 {
-                    bVal = mAutoRun[i].bSingle;
+                    bSingle = mAutoRun[i].bSingle;
                 }
 
-                if (bVal)
+                if (bSingle)
                 {
-                    isRun = i;
+                    iStep = i;
                     break;
                 }
             }
 
-            return isRun;
+            return iStep;
         }
 
         /// <summary>
@@ -524,8 +524,8 @@ namespace telveLor
                 return;
             }
 
-            int isRun = CheckAllStepDone();
-            if (isRun == -1)
+            int iStep = CheckAllStepDone();
+            if (iStep == -1)
             {
                 Button theButton = sender as Button;
                 String sName = theButton.Name;
@@ -581,7 +581,7 @@ namespace telveLor
             }
             else
             {
-                mMac.ShowAlarm(((FlowStep)isRun).ToString() + mMac.GetString("StepIsRunning"), CPC.MESSAGETYPE.WARNING, true);
+                mMac.ShowAlarm(((FlowStep)iStep).ToString() + mMac.GetString("StepIsRunning"), CPC.MESSAGETYPE.WARNING, true);
             }
         }
 
@@ -698,9 +698,9 @@ namespace telveLor
             // If these threads are different, it returns true. 
             if (ctrlButton.InvokeRequired)
             {
-                telveLor.SafeChangeButtonBGColorDelegate te = new telveLor.SafeChangeButtonBGColorDelegate(ButtonChangeColor);
+                telveLor.SafeChangeButtonBGColorDelegate d = new telveLor.SafeChangeButtonBGColorDelegate(ButtonChangeColor);
 
-                ctrlButton.Invoke(te, new object[] { sButton, bWorking });
+                ctrlButton.Invoke(d, new object[] { sButton, bWorking });
             }
             else
             {

@@ -62,16 +62,16 @@ namespace telveLor
                 }
             }
 
-            ServoStatus stStatus = new ServoStatus();
-            ServoStatus mnStatus = new ServoStatus();
+            ServoStatus stScan1Status = new ServoStatus();
+            ServoStatus stScan2Status = new ServoStatus();
 
             // This list is rebuilt inside each case that uses it, because a new one is created on
             // every call and cannot carry a sensor set from one tick to the next.
             List<string> sSensor = new List<string>();
             #endregion 聲明區
-            // The runner index is captured before the switch so that steps 510 and 1010 can set
-            // bSetStop on this runner's own entry in mAutoRun.
-            int pAutoCurrentIdx = mAuto.iNext;
+            // The next runner's index is captured before the switch so that steps 510 and 1010 can
+            // set bSetStop on its entry in mAutoRun.
+            int nNext = mAuto.iNext;
             #region 狀態區
 
             switch (mAuto.iStep)
@@ -114,12 +114,12 @@ namespace telveLor
                 // holder 2 at its positive limit. Scan B needs the mirror arrangement. Any other
                 // combination falls through to the alarm below.
                 case 15:
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
 
                     if (bSingle)
                     {
@@ -1098,7 +1098,7 @@ namespace telveLor
 
                     #endregion #設定Vision All必須要讀值的軸停在正確位置
                     break;
-                // In autorun, an empty circulating PP stops this runner and sets its own bSetStop.
+                // In autorun, an empty circulating PP stops this runner and sets the next one's bSetStop.
                 // With bProcess set, the capture handshake runs first as scan number 1. Otherwise
                 // the step moves the holders directly at 520.
                 case 510:
@@ -1106,7 +1106,7 @@ namespace telveLor
                     if (bAutoRun && !CheckCirclePPHasThings()) 
                     {
                         mAuto.bStop = true;
-                        mAutoRun[pAutoCurrentIdx].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                         break;
                     }
                     if (bProcess)
@@ -1187,12 +1187,12 @@ namespace telveLor
                     ts = tScanEnd - tScanStart;
                     mMac.SendString(12, ts.Hours.ToString("#00") + ts.Minutes.ToString("#00") + ts.Seconds.ToString("#00"));
 
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
 
                     // After the Scan#1 stroke, holder 1 must be at its limit and holder 2 at
                     // origin, the reverse of the start arrangement.
@@ -2047,7 +2047,7 @@ namespace telveLor
                     if (bAutoRun && !CheckCirclePPHasThings())
                     {
                         mAuto.bStop = true;
-                        mAutoRun[pAutoCurrentIdx].bSetStop = true;
+                        mAutoRun[nNext].bSetStop = true;
                         break;
                     }
                     if (bProcess)
@@ -2122,12 +2122,12 @@ namespace telveLor
                     ts = tScanEnd - tScanStart;
                     mMac.SendString(12, ts.Hours.ToString("#00") + ts.Minutes.ToString("#00") + ts.Seconds.ToString("#00"));
 
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
                     if (bHolder1_Org && bHolder2_Pos)
                     {
                         mAuto.iStep = 1030;
@@ -2536,12 +2536,12 @@ namespace telveLor
                 // cannot be read from IO and the step alarms.
                 case 5000:
                     #region #Scan軸第一次的狀態判斷
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
 
                     if ((bHolder1_Org && bHolder2_Org) || (bHolder1_Pos && bHolder2_Pos))
                     {
@@ -2670,12 +2670,12 @@ namespace telveLor
                 // If the holders are already in the Scan#1 arrangement, the move is skipped and
                 // the step goes to 5110. Otherwise 5106 moves them and 5107 verifies the result.
                 case 5105:
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
 
                     if (bHolder1_Org && bHolder2_Pos)
                     {
@@ -2695,12 +2695,12 @@ namespace telveLor
                     break;
 
                 case 5107:
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
                     if (bHolder1_Org && bHolder2_Pos)
                     {
                         mAuto.iStep = 5110;
@@ -2902,12 +2902,12 @@ namespace telveLor
                     break;
 
                 case 5525:
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
                     if (bHolder1_Org && bHolder2_Pos)
                     {
                         mAuto.iStep = 5530;
@@ -2921,12 +2921,12 @@ namespace telveLor
                     break;
 
                 case 5526:
-                    mMac.GetServoStatus("Scan_1", ref stStatus);
-                    mMac.GetServoStatus("Scan_2", ref mnStatus);
-                    bHolder1_Org = stStatus.ORG;
-                    bHolder1_Pos = stStatus.ELP;
-                    bHolder2_Org = mnStatus.ORG;
-                    bHolder2_Pos = mnStatus.ELP;
+                    mMac.GetServoStatus("Scan_1", ref stScan1Status);
+                    mMac.GetServoStatus("Scan_2", ref stScan2Status);
+                    bHolder1_Org = stScan1Status.ORG;
+                    bHolder1_Pos = stScan1Status.ELP;
+                    bHolder2_Org = stScan2Status.ORG;
+                    bHolder2_Pos = stScan2Status.ELP;
                     if (bHolder1_Pos && bHolder2_Org)
                     {
                         mAuto.iStep = 5530;

@@ -12,12 +12,12 @@ namespace telveLor
         /// </summary>
         private int ThingsToScan2FrontStageRun(ref CPC.AutoRunData mAuto)
         {
-            double tempCoordiance = 2.0;
+            double dSafetyPos = 2.0;
 
-            bool bOrg = false;
-            bool bELP = false;
-            bool ORG = false;
-            bool ELP = false;
+            bool bScan1ORG = false;
+            bool bScan1ELP = false;
+            bool bScan2ORG = false;
+            bool bScan2ELP = false;
 
             bool bInspPosSensor_Back_Z1 = false;
             bool bReturnPosSensor_Back_Z1 = false;
@@ -50,12 +50,12 @@ namespace telveLor
                 case 20:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg && ELP)
+                    if (bScan1ORG && bScan2ELP)
                         mAuto.iStep = 30;
                     else
                     {
@@ -97,10 +97,10 @@ namespace telveLor
                         return mAuto.iError;  //注意Error需要在最後return            
                     break;
                 case 75:
-                    if (mMac.GetInIO("BackPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < tempCoordiance &&
-                         mMac.GetInIO("FrontPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < tempCoordiance &&
-                         mMac.GetInIO("BackPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < tempCoordiance &&
-                         mMac.GetInIO("FrontPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < tempCoordiance)
+                    if (mMac.GetInIO("BackPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < dSafetyPos &&
+                         mMac.GetInIO("FrontPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < dSafetyPos &&
+                         mMac.GetInIO("BackPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < dSafetyPos &&
+                         mMac.GetInIO("FrontPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < dSafetyPos)
                         mAuto.iStep = 80;
                     else
                     {
@@ -118,12 +118,12 @@ namespace telveLor
                 case 85:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bELP && ORG)
+                    if (bScan1ELP && bScan2ORG)
                         mAuto.iStep = 90;
                     else
                     {
@@ -171,13 +171,13 @@ namespace telveLor
                 case 5000:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
-                    if ((bOrg && ORG) || (bELP && ELP))
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
+                    if ((bScan1ORG && bScan2ORG) || (bScan1ELP && bScan2ELP))
                         mAuto.iStep = 5500;
-                    else if ((bOrg && ELP) || (bELP && ORG))
+                    else if ((bScan1ORG && bScan2ELP) || (bScan1ELP && bScan2ORG))
                         mAuto.iStep = 5100;
                     else
                     {
@@ -261,14 +261,14 @@ namespace telveLor
                 case 5105:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg)
+                    if (bScan1ORG)
                     {
-                        if (ELP)
+                        if (bScan2ELP)
                         {//Scan#1 Holder位時，Sensor ON；Scan#2 交接位時，Sensor ON，二邊都到位
                             mAuto.iStep = 5110;
                             break;
@@ -286,14 +286,14 @@ namespace telveLor
                 case 5107:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg)
+                    if (bScan1ORG)
                     {
-                        if (ELP)
+                        if (bScan2ELP)
                         {//Scan#1 Holder位時，Sensor ON；Scan#2 交接位時，Sensor ON，二邊都到位
                             mAuto.iStep = 5110;
                             break;
@@ -408,14 +408,14 @@ namespace telveLor
                 case 5525:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg)
+                    if (bScan1ORG)
                     {
-                        if (ELP)
+                        if (bScan2ELP)
                         {//Scan#1 Holder位時，Sensor ON；Scan#2 交接位時，Sensor ON，二邊都到位
                             mAuto.iStep = 5530;
                             break;
@@ -459,10 +459,10 @@ namespace telveLor
         #region ManualAdjustScan1NozzelRun
         private int ManualAdjustScan1NozzelRun(ref CPC.AutoRunData mAuto)
         {
-            bool bOrg = false;
-            bool bELP = false;
-            bool ORG = false;
-            bool ELP = false;
+            bool bScan1ORG = false;
+            bool bScan1ELP = false;
+            bool bScan2ORG = false;
+            bool bScan2ELP = false;
 
             bool bInspPosSensor_Back_Z1 = false;
             bool bReturnPosSensor_Back_Z1 = false;
@@ -509,13 +509,13 @@ namespace telveLor
                 case 5000:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
-                    if ((bOrg && ORG) || (bELP && ELP))
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
+                    if ((bScan1ORG && bScan2ORG) || (bScan1ELP && bScan2ELP))
                         mAuto.iStep = 5500;
-                    else if ((bOrg && ELP) || (bELP && ORG))
+                    else if ((bScan1ORG && bScan2ELP) || (bScan1ELP && bScan2ORG))
                         mAuto.iStep = 5100;
                     else
                     {
@@ -599,14 +599,14 @@ namespace telveLor
                 case 5105:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg)
+                    if (bScan1ORG)
                     {
-                        if (ELP)
+                        if (bScan2ELP)
                         {//Scan#1 Holder位時，Sensor ON；Scan#2 交接位時，Sensor ON，二邊都到位
                             mAuto.iStep = 5110;
                             break;
@@ -624,14 +624,14 @@ namespace telveLor
                 case 5107:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg)
+                    if (bScan1ORG)
                     {
-                        if (ELP)
+                        if (bScan2ELP)
                         {//Scan#1 Holder位時，Sensor ON；Scan#2 交接位時，Sensor ON，二邊都到位
                             mAuto.iStep = 5110;
                             break;
@@ -746,14 +746,14 @@ namespace telveLor
                 case 5525:
                     mMac.GetServoStatus("Scan_1", ref mServoStatus_1);
                     mMac.GetServoStatus("Scan_2", ref mServoStatus_2);
-                    bOrg = mServoStatus_1.ORG;
-                    bELP = mServoStatus_1.ELP;
-                    ORG = mServoStatus_2.ORG;
-                    ELP = mServoStatus_2.ELP;
+                    bScan1ORG = mServoStatus_1.ORG;
+                    bScan1ELP = mServoStatus_1.ELP;
+                    bScan2ORG = mServoStatus_2.ORG;
+                    bScan2ELP = mServoStatus_2.ELP;
 
-                    if (bOrg)
+                    if (bScan1ORG)
                     {
-                        if (ELP)
+                        if (bScan2ELP)
                         {//Scan#1 Holder位時，Sensor ON；Scan#2 交接位時，Sensor ON，二邊都到位
                             mAuto.iStep = 5530;
                             break;

@@ -22,12 +22,12 @@ namespace telveLor
             bool bScanELP2;
             bool bIsPPZ1BackInsp;
             bool bIsPPZ1BackReturn;
-            bool bIsPPZ1Back;
+            bool bIsPPZ1BackGet;
             bool bIsPPZ1FrontInsp;
             bool bIsPPZ1FrontReturn;
             bool bIsPPZ2BackInsp;
             bool bIsPPZ2BackReturn;
-            bool bIsPPZ2Back;
+            bool bIsPPZ2BackGet;
             bool bIsPPZ2FrontInsp;
             bool bIsPPZ2FrontReturn;
             bool bCheckPPZ1Good;
@@ -127,12 +127,12 @@ namespace telveLor
                 case 5100://確認循環PP 是否在所有所有檢測位上
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     // Each Z pair, back and front, must have one axis at Return and the other at
@@ -151,12 +151,12 @@ namespace telveLor
                 case 5101://判斷PP Z1要移哪裡
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -287,18 +287,18 @@ namespace telveLor
                 case 5500://確認所有Z軸是否都出來了
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
                     // Any two paired axes reporting the same named position at once is treated as
                     // mechanical interference. This is checked before anything moves.
-                    if (bIsPPZ1BackInsp == true && bIsPPZ2BackInsp == true || bIsPPZ1BackReturn == true && bIsPPZ2BackReturn == true || bIsPPZ1Back == true && bIsPPZ2Back == true || bIsPPZ1FrontInsp == true && bIsPPZ2FrontInsp == true || bIsPPZ1FrontReturn == true && bIsPPZ2FrontReturn == true)
+                    if (bIsPPZ1BackInsp == true && bIsPPZ2BackInsp == true || bIsPPZ1BackReturn == true && bIsPPZ2BackReturn == true || bIsPPZ1BackGet == true && bIsPPZ2BackGet == true || bIsPPZ1FrontInsp == true && bIsPPZ2FrontInsp == true || bIsPPZ1FrontReturn == true && bIsPPZ2FrontReturn == true)
                     {
                         mMac.ShowAlarm("機構干涉，請檢察機構與IO位置", MESSAGETYPE.ERROR, true);
                         mMac.bEMGStatue = true;
@@ -323,12 +323,12 @@ namespace telveLor
                 case 5510://判斷PP Z1要移哪裡
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -456,19 +456,19 @@ namespace telveLor
             // Tolerance in axis coordinate units between the reported axis position and the taught
             // mechanism position. For example, a reading of 101.5 against a taught 100.0 passes,
             // while 102.0 fails.
-            double dbParameter = 2.0;
+            double dSafetyPos = 2.0;
             bool bScanORG;
             bool bScanELP;
             bool bScanORG2;
             bool bScanELP2;
             bool bIsPPZ1BackInsp;
             bool bIsPPZ1BackReturn;
-            bool bIsPPZ1Back;
+            bool bIsPPZ1BackGet;
             bool bIsPPZ1FrontInsp;
             bool bIsPPZ1FrontReturn;
             bool bIsPPZ2BackInsp;
             bool bIsPPZ2BackReturn;
-            bool bIsPPZ2Back;
+            bool bIsPPZ2BackGet;
             bool bIsPPZ2FrontInsp;
             bool bIsPPZ2FrontReturn;
             ServoStatus mServoStatus;
@@ -483,12 +483,12 @@ namespace telveLor
                     break;
                 case 20:
                     // Before swapping the stages, each Z axis must show both its IO bit on and its
-                    // coordinate within dbParameter of the taught point. Either check failing
+                    // coordinate within dSafetyPos of the taught point. Either check failing
                     // alarms, so a sensor alone cannot clear the interlock.
-                    if (mMac.GetInIO("BackPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < dbParameter
-                        && mMac.GetInIO("FrontPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < dbParameter
-                        && mMac.GetInIO("BackPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < dbParameter
-                        && mMac.GetInIO("FrontPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < dbParameter)
+                    if (mMac.GetInIO("BackPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z1") - mMac.GetMechanism("BackPP_Z1_InspPos")) < dSafetyPos
+                        && mMac.GetInIO("FrontPP_Z1_InspPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z1") - mMac.GetMechanism("FrontPP_Z1_InspPos")) < dSafetyPos
+                        && mMac.GetInIO("BackPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("BackPP_Z2") - mMac.GetMechanism("BackPP_Z2_ReturnPos")) < dSafetyPos
+                        && mMac.GetInIO("FrontPP_Z2_ReturnPos") && Math.Abs(mMac.GetMotionCoordiance("FrontPP_Z2") - mMac.GetMechanism("FrontPP_Z2_ReturnPos")) < dSafetyPos)
                     {
                         mAuto.iStep = 30;
                     }
@@ -608,12 +608,12 @@ namespace telveLor
                 case 5100://確認循環PP 是否在所有所有檢測位上
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
                     if (((bIsPPZ1BackReturn == true && bIsPPZ2BackInsp == true) || (bIsPPZ1BackInsp == true && bIsPPZ2BackReturn == true)) && ((bIsPPZ1FrontReturn == true && bIsPPZ2FrontInsp == true) || (bIsPPZ1FrontInsp == true && bIsPPZ2FrontReturn == true)))
@@ -629,12 +629,12 @@ namespace telveLor
                 case 5101://判斷PP Z1要移哪裡
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
@@ -748,16 +748,16 @@ namespace telveLor
                 case 5500://確認所有Z軸是否都出來了
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
-                    if (bIsPPZ1BackInsp == true && bIsPPZ2BackInsp == true || bIsPPZ1BackReturn == true && bIsPPZ2BackReturn == true || bIsPPZ1Back == true && bIsPPZ2Back == true || bIsPPZ1FrontInsp == true && bIsPPZ2FrontInsp == true || bIsPPZ1FrontReturn == true && bIsPPZ2FrontReturn == true)
+                    if (bIsPPZ1BackInsp == true && bIsPPZ2BackInsp == true || bIsPPZ1BackReturn == true && bIsPPZ2BackReturn == true || bIsPPZ1BackGet == true && bIsPPZ2BackGet == true || bIsPPZ1FrontInsp == true && bIsPPZ2FrontInsp == true || bIsPPZ1FrontReturn == true && bIsPPZ2FrontReturn == true)
                     {
                         mMac.ShowAlarm("機構干涉，請檢察機構與IO位置", MESSAGETYPE.ERROR, true);
                         mMac.bEMGStatue = true;
@@ -780,12 +780,12 @@ namespace telveLor
                 case 5510://判斷PP Z1要移哪裡
                     bIsPPZ1BackInsp = mMac.GetInIO("BackPP-Z1-InspPosSensor");
                     bIsPPZ1BackReturn = mMac.GetInIO("BackPP-Z1-ReturnPosSensor");
-                    bIsPPZ1Back = mMac.GetInIO("BackPP-Z1-GetPosSensor");
+                    bIsPPZ1BackGet = mMac.GetInIO("BackPP-Z1-GetPosSensor");
                     bIsPPZ1FrontInsp = mMac.GetInIO("FrontPP-Z1-InspPosSensor");
                     bIsPPZ1FrontReturn = mMac.GetInIO("FrontPP-Z1-ReturnPosSensor");
                     bIsPPZ2BackInsp = mMac.GetInIO("BackPP-Z2-InspPosSensor");
                     bIsPPZ2BackReturn = mMac.GetInIO("BackPP-Z2-ReturnPosSensor");
-                    bIsPPZ2Back = mMac.GetInIO("BackPP-Z2-GetPosSensor");
+                    bIsPPZ2BackGet = mMac.GetInIO("BackPP-Z2-GetPosSensor");
                     bIsPPZ2FrontInsp = mMac.GetInIO("FrontPP-Z2-InspPosSensor");
                     bIsPPZ2FrontReturn = mMac.GetInIO("FrontPP-Z2-ReturnPosSensor");
 
