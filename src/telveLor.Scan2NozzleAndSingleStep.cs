@@ -656,7 +656,7 @@ namespace telveLor
         /// </summary>
         private void ButtonChangeColor(String sButton, bool bWorking)
         {
-            Button ctrlButton = default(Button);
+            Button ctrlButton = null;
 
             if (sButton == "SingleStep_Holder_InStep")
                 ctrlButton = SingleStep_Holder_InStep;

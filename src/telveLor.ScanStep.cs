@@ -2168,7 +2168,6 @@ namespace telveLor
                     if (nScanProcessNumber == 1)
                     {
                         mMac.GetDistSetup("InspectShift");
-                        double dBackCCD_X_Start = mMac.GetMechanism("Scan_1_InspStartPos");
                         double dBackCCD_Z_End = mMac.GetMechanism("BackCCDZ_InspPos");
                         double dFrontCCD_Z_End = mMac.GetMechanism("FrontCCDZ_InspPos");
 
@@ -2180,7 +2179,6 @@ namespace telveLor
                     else if (nScanProcessNumber == 2)
                     {
                         mMac.GetDistSetup("InspectShift");
-                        double dBackCCD_X_Start = mMac.GetMechanism("Scan_2_InspStartPos");
                         double dBackCCD_Z_End = mMac.GetMechanism("BackCCDZ_InspPos");
                         double dFrontCCD_Z_End = mMac.GetMechanism("FrontCCDZ_InspPos");
 
