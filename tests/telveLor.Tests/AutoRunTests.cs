@@ -109,10 +109,19 @@ namespace telveLor.Tests
             rig.Form.AutoRun();
         }
 
-        /// <summary>The end of run has gone through: bAutoRun dropped, and the last vacuum output was switched off.</summary>
+        /// <summary>
+        /// The end-of-run block has gone through: the lights, which only it switches off, are off,
+        /// and every vacuum output is as its last output step, AllVaccumOff, leaves it (front off,
+        /// each back nozzle on).
+        /// </summary>
         static bool Ended(Rig rig)
         {
-            return !rig.Mac.bAutoRun && rig.Mac.GetOutIO("Scan-2-Back-Nozzle-9-Vacuum_On");
+            lock (rig.Mac.SyncRoot)
+            {
+                return !rig.Mac.Lights["0,0"] && !rig.Mac.Lights["1,0"]
+                    && new[] { 1, 2 }.All(s => new[] { 1, 2 }.All(n => !rig.Mac.GetOutIO("Scan-" + s + "-Front-" + n + "-Vacuum_On"))
+                        && Enumerable.Range(1, 9).All(n => rig.Mac.GetOutIO("Scan-" + s + "-Back-Nozzle-" + n + "-Vacuum_On")));
+            }
         }
 
         static string Steps(Rig rig)
